@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+public class V_AddPhysical : ViewBase
+{
+	public MVCEventTrigger EatingBtn;
+	public GameObject Chicken;
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_CrossServerFightDescription : MonoBehaviour
+{
+	public MVCEventTrigger closeBtn;
+}

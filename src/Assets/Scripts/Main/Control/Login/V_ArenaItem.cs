@@ -1,0 +1,26 @@
+using UnityEngine;
+using Com.Game.Module;
+using Com.Game.Manager;
+
+public class V_ArenaItem : MonoBehaviour {
+
+    public MVCEventTrigger FightBtn;
+
+    public MVCEventTrigger LineUpBtn;
+
+    public UILabel Level;
+
+    public UILabel Name;
+
+    public UILabel Ranking;
+
+    public UILabel Coin;
+
+    public UILabel Prestige;
+
+    public UISprite Bg;
+
+    public UISprite[] Icons;
+
+    public UISprite[] IconBgs;
+}

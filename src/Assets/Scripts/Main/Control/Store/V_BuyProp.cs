@@ -1,0 +1,31 @@
+using UnityEngine;
+using Com.Game.Module;
+using Com.Game.Manager;
+
+public class V_BuyProp : MonoBehaviour{
+
+    public MVCEventTrigger BuyPropClose;
+
+    public MVCEventTrigger PropConfirmBtn;
+
+    public MVCEventTrigger PropCancelBtn;
+
+    public MVCEventTrigger PropDecBtn;
+
+    public MVCEventTrigger PropDecTenBtn;
+
+    public MVCEventTrigger PropAddBtn;
+
+    public MVCEventTrigger PropAddTenBtn;
+
+    public UILabel BuyPropNums;
+
+    public UILabel PropPrice;
+
+    public UILabel PropName;
+
+    public UILabel PropNums;
+
+    public GameObject PropTipObj;
+
+}

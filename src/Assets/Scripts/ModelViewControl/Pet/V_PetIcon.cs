@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class V_PetIcon : MonoBehaviour {
+
+    public UILabel PetName;
+    public UISprite PetPic;
+    public UISprite PetBg;
+    public MVCEventTrigger PetBtn;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class V_FightSound : ViewBase
+{
+}

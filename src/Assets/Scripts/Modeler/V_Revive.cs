@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class V_Revive : ViewBase
+{
+	public MVCEventTrigger ReviveBt;
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+public class V_SoulInfo : MonoBehaviour {
+    public MVCEventTrigger SuperParticleBtn;
+    public UILabel SuperParticleNum;
+}

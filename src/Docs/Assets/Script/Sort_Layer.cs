@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class SortLayer : MonoBehaviour {
+	public string SortLayerName;
+	
+	void Start()
+	{
+		renderer.sortingLayerName = SortLayerName;
+	}
+}

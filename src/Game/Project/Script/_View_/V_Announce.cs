@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class V_Announce : MonoBehaviour
+{
+	public Transform ScrollView;
+	public Transform Item;
+	public MVCEventTrigger EntergameBtn;
+	public UIScrollView scro;
+}

@@ -1,0 +1,28 @@
+using UnityEngine; 
+
+public class C_SuitEquipInfo : C_EquipInfo
+{
+    public V_EquipInfo Viewer; 
+    public M_EquipInfo Modeler;
+	
+	public C_SuitEquipInfo (){} 
+	
+	 override public void Build()
+	{
+		name = "C_EquipInfo"; 
+		BuildModel(typeof(M_EquipInfo)); 
+		Modeler = ModelerGameObj.GetComponent(typeof(M_EquipInfo)) as M_EquipInfo; 
+		Modeler.Controler = this; 
+		BuildView("V_SuitEquipInfo"); 
+        Viewer = ViewerGameObj.GetComponent(typeof(V_EquipInfo)) as V_EquipInfo;
+		Modeler.Viewer = Viewer; 
+		Modeler.init(); 
+	}
+	 
+	override public void Destroy() 
+	{
+		Modeler.Destroy(); 
+        MonoBehaviour.Destroy(ViewerGameObj);
+        MonoBehaviour.Destroy(ModelerGameObj);
+	}	
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class C_BackGround : ControlBase
+{
+
+    public override void Build()
+    {
+		BuildView("V_BackGround");
+    }
+
+}
