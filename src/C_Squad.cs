@@ -38,8 +38,8 @@ public class C_Squad:ControlBase
 	public void DestroyViewOtherSquad() 
 	{
 		ViewOtherModeler.Destroy();
-		Destroy(ViewerGameObj.gameObject);
-		Destroy(ModelerGameObj.gameObject);
+		UnityEngine.Object.Destroy(ViewerGameObj.gameObject);
+		UnityEngine.Object.Destroy(ModelerGameObj.gameObject);
 	}
 
 	public override void Destroy() 

@@ -1,7 +1,5 @@
-using Mogo.Util;
 using UnityEngine;
 using SimpleJSON;
-using Mogo.GameData;
 
 public class M_GiftPreview : ModelBase
 {

@@ -1,10 +1,7 @@
-using Mogo.GameData;
-using Mogo.Util;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using SimpleJSON;
-using Alsalin.C1;
 using System;
 
 public class M_Recharge : ModelBase

@@ -1,9 +1,5 @@
 using SimpleJSON;
-using Mogo.Util;
 using UnityEngine;
-using MogoEngine.RPC;
-using Mogo.Game;
-using Mogo.GameData;
 
 public class M_RechargeItem : ModelBase
 {

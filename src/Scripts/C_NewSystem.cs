@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommandConfig;
 using SimpleJSON;
 using System;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommandConfig;
 using SimpleJSON;
 
 public class M_PKCheer : ModelBase

@@ -1,5 +1,4 @@
 using UnityEngine;
-using CommandConfig;
 
 public class M_PKDescription : ModelBase
 {

@@ -1,6 +1,5 @@
 using SimpleJSON;
 using UnityEngine;
-using StringForTool;
 
 public class TabButton : MonoBehaviour
 {

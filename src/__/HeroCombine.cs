@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using StringForTool;
 using SimpleJSON;
 
 public class M_GeneralsAdvanced : ModelBase

@@ -1,6 +1,5 @@
 using SimpleJSON;
 using UnityEngine;
-using StringForTool;
 public class V_GeneralsAdvanced : MonoBehaviour {
     public UITexture[] Icon;
     public UILabel[] Name;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using AppDto;
 
 public class C_CrossServerFightReoprtItem : ControlBase
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using AppDto;
-using Module.Log;
 
 
 

@@ -1,7 +1,4 @@
 using UnityEngine;
-using AppDto;
-using AppDto.ChampionMatch;
-using Module.Log;
 
 public class C_CrossServerFightReward : ControlBase
 {

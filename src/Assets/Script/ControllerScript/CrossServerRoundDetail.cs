@@ -1,5 +1,4 @@
 using UnityEngine;
-using AppDto.ChampionMatch;
 
 public class C_CrossServerRoundDetail : ControlBase
 {

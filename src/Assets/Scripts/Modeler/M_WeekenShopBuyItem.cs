@@ -76,7 +76,7 @@ public class M_WeekenShopBuyItem : ModelBase
         if (max == 0)
         {
             this.Viewer.Gray.ChangeGrey();
-            var _collider = this.Viewer.ChangeBtn.transform.GetComponent<BoxCollider>();
+            var _collider = this.Viewer.ChangeBtn.transform.GetComponent<UnityEngine.BoxCollider>();
             _collider.enabled = false;
         }
     }

@@ -1,4 +1,3 @@
-using MVC.control;
 using UnityEngine;
 
 public class V_LimitShopItem : MonoBehaviour

@@ -1,6 +1,3 @@
-using MVC.model;
-using MVC.configBean;
-using MVC.control;
 using UnityEngine;
 
 public class C_LimitShopBuyProp : ControlBase

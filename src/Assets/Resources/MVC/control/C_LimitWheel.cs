@@ -1,6 +1,3 @@
-using MVC.model;
-using MVC.configBean;
-using MVC.control;
 
 public class C_LimitWheel : ControlBase
 {

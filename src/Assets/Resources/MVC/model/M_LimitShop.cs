@@ -1,9 +1,6 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using MVC.model;
-using MVC.configBean;
-using MVC.control;
 using SimpleJSON;
 using UnityEngine;
 

@@ -1,8 +1,5 @@
 using System;
 using System.Collections.Generic;
-using MVC.model;
-using MVC.configBean;
-using MVC.control;
 using UnityEngine;
 using SimpleJSON;
 

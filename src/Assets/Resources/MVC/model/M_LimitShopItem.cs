@@ -1,5 +1,3 @@
-using MVC.model;
-using MVC.control;
 using SimpleJSON;
 using UnityEngine;
 

@@ -1,7 +1,4 @@
 using SimpleJSON;
-using Mono.Data.SqliteClient;
-using SqliteManager;
-using Data;
 using UnityEngine;
 
 public class M_Soul : ModelBase {

@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using SimpleJSON;
-using Mono.Data.SqliteClient;
-using SqliteManager;
-using Data;
 using UnityEngine;
 
 public class M_SoulList : ModelBase {

@@ -1,8 +1,6 @@
 using System.Collections.Generic;
 using SimpleJSON;
 using UnityEngine;
-using com.nordetra;
-using com.nordetra.framework.common;
 
 public class M_RewardCenter : ModelBase
 {

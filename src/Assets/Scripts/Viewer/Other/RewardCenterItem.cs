@@ -1,7 +1,6 @@
 using System;
 using SimpleJSON;
 using UnityEngine;
-using com.nordetra.chat;
 
 public class RewardCenterItem : MonoBehaviour
 {

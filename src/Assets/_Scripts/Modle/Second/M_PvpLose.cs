@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Boomlagoon.JSON;
 using SimpleJSON;
 
 public class M_PvpLose : ModelBase {

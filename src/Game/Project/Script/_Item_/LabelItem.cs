@@ -1,6 +1,5 @@
 using UnityEngine;
 using SimpleJSON;
-using UnitySampleAssets.Utility;
 
 public class LabelItem : MonoBehaviour
 {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameDBSchema;
 using SimpleJSON;
 
 public class M_Menu : ModelBase

@@ -1,6 +1,5 @@
 using UnityEngine; 
 using SimpleJSON; 
-using HutongGames.PlayMaker; 
  
 public class C_SystemNotice : ControlBase { 
 	 

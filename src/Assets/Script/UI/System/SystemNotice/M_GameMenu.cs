@@ -1,6 +1,5 @@
 using UnityEngine; 
 using SimpleJSON; 
-using HutongGames.PlayMaker; 
 using System; 
  
 public class M_GameMenu : ModelBase { 

@@ -2,8 +2,6 @@ using UnityEngine;
 using SimpleJSON;
 using System;
 using System.Collections.Generic;
-using Com.Game.Data;
-using Com.Game.Utils;
 
 public class M_Astrology : ModelBase {
 	

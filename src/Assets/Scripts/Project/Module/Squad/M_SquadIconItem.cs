@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Common.ClientLog;
 using UnityEngine;
 
 public class M_SquadIconItem : ModelBase {

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Common.ClientLog;
 using UnityEngine;
 
 public class M_StrengthChoose : ModelBase {

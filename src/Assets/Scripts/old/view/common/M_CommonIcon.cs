@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Text;
-using Mono;
 using SimpleJSON;
 
 public class M_CommonIcon : ModelBase{

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Mono;
 using SimpleJSON;
 
 public class M_LoginDays : ModelBase{

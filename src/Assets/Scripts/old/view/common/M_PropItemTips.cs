@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mono;
 using SimpleJSON;
 
 public class M_PropItemTips : ModelBase{

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Mono;
 using SimpleJSON;
 
 public class M_RewardWindow : ModelBase{

@@ -76,7 +76,7 @@ public class M_GuildBuild : ModelBase
             builded = json["builded"].AsBool;
             if (builded)
             {
-                for (int j = 0, length = Viewer.Btns.Length; j < length; j++)
+                for (int j = 0; j < Viewer.Btns.Length; j++)
                 {
                     Viewer.BtnColors[j].ChangeGrey();
                 }

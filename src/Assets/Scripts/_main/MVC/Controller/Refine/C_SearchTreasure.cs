@@ -1,5 +1,4 @@
 using UnityEngine;
-using com.nordetra;
 using SimpleJSON;
 
 

@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using SimpleJSON;
-using com.nordetra;
 
 public class M_RefineChoose : ModelBase
 {

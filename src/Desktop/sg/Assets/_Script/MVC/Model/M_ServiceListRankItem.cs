@@ -67,7 +67,7 @@ public class M_ServiceListRankItem : ModelBase
 			if(reward.Equals("1|1|0"))
 			{
 				string tempname = _root.getLanguageByCode(10355);
-				tempControl.Modeler.setUIInfo(1, "jinbi_xiao", ColorBgUtil.BgColorPic_Resource, 5, tempname);
+				tempControl.Modeler.setUIInfo(1, "jinbi_xiao", ColorBgUtil.BgColorPic_Resource, 5, tempname, string.Empty);
 			}
 			else
 			{

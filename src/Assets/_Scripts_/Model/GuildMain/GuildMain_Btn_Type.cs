@@ -1,0 +1,5 @@
+//M_GuildMain.refrashGuildStatus 的状态
+public class GuildMain_Btn_Type
+{
+	public const int VisitGuanGong = 2;
+}

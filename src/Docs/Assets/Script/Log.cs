@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class Log
+{
+	public MainCore _root;
+
+	public void add(object o)
+	{
+		Debug.Log(o);
+	}
+}

@@ -1,0 +1,213 @@
+// Stand-in for the Unity player: builds the main scene's objects, runs frames, and takes commands (show, click, type, wait, open, quit).
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+using UnityEngine;
+
+public class Player
+{
+	public MainCore Core;
+	public Transform NGUIRoot;
+
+	// Builds the objects of the main scene, wired as the scene wires them, then wakes them.
+	public Player()
+	{
+		GameObject scene = new GameObject("Scene");
+		scene.SetActive(false);
+		GameObject db = new GameObject("ConnDB");
+		db.transform.parent = scene.transform;
+		ConnDB conn = db.AddComponent<ConnDB>();
+		GameObject net = new GameObject("NetProxy");
+		net.transform.parent = scene.transform;
+		NetProxy proxy = net.AddComponent<NetProxy>();
+		proxy.SockProxy = net.AddComponent<AsynchronousSocketClient>();
+		GameObject ui = new GameObject("UI Root");
+		ui.transform.parent = scene.transform;
+		ui.AddComponent<UIRoot>();
+		new GameObject("Camera", typeof(Camera)).transform.parent = ui.transform;
+		GameObject model = new GameObject("Model");
+		model.transform.parent = scene.transform;
+		GameObject notices = new GameObject("NoticePanel");
+		notices.transform.parent = ui.transform;
+		GameObject main = new GameObject("MainCore");
+		main.transform.parent = scene.transform;
+		Core = main.AddComponent<MainCore>();
+		Core.ConnDBInc = conn;
+		Core.NetProxyInc = proxy;
+		proxy._root = Core;
+		Core.Model = model.transform;
+		Core.NGUIRoot = NGUIRoot = ui.transform;
+		Core.LoadingMc = Prefab("Loading");
+		Core.DownloadingMc = Prefab("Downloading");
+		Core.SystemTipsMc = Prefab("SystemTips");
+		Core.NoticeMC = Prefab("Notice");
+		Core.NoticePanel = notices.transform;
+		Core.Audio = main.AddComponent<AudioSource>();
+		Core.ButtonClickAudio = Resources.Load<AudioClip>("Sound/Click");
+		scene.SetActive(true);
+	}
+
+	static Transform Prefab(string name)
+	{
+		return ((GameObject)Resources.Load(name)).transform;
+	}
+
+	public void Frame(float seconds) { Engine.Frame(seconds); }
+
+	// Runs frames of the given length until the condition holds; false if it did not within the time (real seconds).
+	public bool RunUntil(Func<bool> done, float timeout = 10, float frame = 0.05f)
+	{
+		DateTime end = DateTime.Now.AddSeconds(timeout);
+		while (!done())
+		{
+			if (DateTime.Now > end) return false;
+			Engine.Frame(frame);
+			System.Threading.Thread.Sleep(2);
+		}
+		return true;
+	}
+
+	// The screen: every active object under the UI root by path, with what it shows and whether it can be clicked.
+	public string Show()
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (Transform t in NGUIRoot) Show(t, "", sb);
+		return sb.ToString();
+	}
+
+	void Show(Transform t, string parent, StringBuilder sb)
+	{
+		if (!t.gameObject.activeSelf) return;
+		string path = parent + Segment(t);
+		List<string> parts = new List<string>();
+		UILabel label = Own<UILabel>(t);
+		if (label != null && !string.IsNullOrEmpty(label.text)) parts.Add("\"" + label.text.Replace("\n", "\\n") + "\"");
+		UISprite sprite = Own<UISprite>(t);
+		if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName)) parts.Add("sprite=" + sprite.spriteName);
+		UIInput input = Own<UIInput>(t);
+		if (input != null) parts.Add("input=\"" + input.value + "\"");
+		UIToggle toggle = Own<UIToggle>(t);
+		if (toggle != null) parts.Add("toggle=" + toggle.value);
+		UIProgressBar bar = Own<UIProgressBar>(t);
+		if (bar != null) parts.Add("value=" + bar.value);
+		if (Clickable(t)) parts.Add("[click]");
+		if (parts.Count > 0 || parent == "") sb.Append(path).Append(parts.Count > 0 ? " " : "").Append(string.Join(" ", parts)).Append('\n');
+		foreach (Transform c in t) Show(c, path + "/", sb);
+	}
+
+	static T Own<T>(Transform t) where T : Component
+	{
+		foreach (T c in t.GetComponents<T>()) return c;
+		return null;
+	}
+
+	static bool Clickable(Transform t)
+	{
+		foreach (MVCEventTrigger c in t.GetComponents<MVCEventTrigger>()) if (c.onClick.Count > 0) return true;
+		foreach (UIButton c in t.GetComponents<UIButton>()) if (c.onClick.Count > 0) return true;
+		return Own<UIToggle>(t) != null;
+	}
+
+	// A name, with #n for the n-th active sibling of the same name.
+	static string Segment(Transform t)
+	{
+		if (t.parent == null) return t.name;
+		int n = 0;
+		foreach (Transform s in t.parent)
+		{
+			if (s == t) break;
+			if (s.name == t.name && s.gameObject.activeSelf) n++;
+		}
+		return n == 0 ? t.name : t.name + "#" + (n + 1);
+	}
+
+	public GameObject Find(string path)
+	{
+		Transform t = NGUIRoot;
+		foreach (string part in path.Split('/'))
+		{
+			Transform next = null;
+			foreach (Transform c in t)
+				if (c.gameObject.activeSelf && Segment(c) == part) { next = c; break; }
+			if (next == null) return null;
+			t = next;
+		}
+		return t.gameObject;
+	}
+
+	public void Click(string path)
+	{
+		GameObject go = Find(path);
+		if (go == null) throw new ArgumentException("nothing at " + path);
+		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
+	}
+
+	public void Type(string path, string text)
+	{
+		GameObject go = Find(path);
+		UIInput input = go == null ? null : Own<UIInput>(go.transform);
+		if (input == null) throw new ArgumentException("no input at " + path);
+		input.value = text;
+		input.Submit();
+	}
+
+	// Opens a screen that nothing in the code opens (a scene binding would have).
+	public void Open(string controller)
+	{
+		Type type = typeof(MainCore).Assembly.GetType(controller);
+		if (type == null) throw new ArgumentException("no controller " + controller);
+		Core.MVCManagerInc.add_control(controller, (ControlBase)Activator.CreateInstance(type));
+	}
+
+	static int Main(string[] args)
+	{
+		for (int i = 0; i + 1 < args.Length; i += 2)
+		{
+			if (args[i] == "--account") TGameSDK.Account = args[i + 1];
+			else if (args[i] == "--data") Application.persistentDataPath = args[i + 1];
+		}
+		Debug.Sink = s => Console.WriteLine("log: " + s);
+		Player p = new Player();
+		Queue<string> commands = new Queue<string>();
+		bool eof = false;
+		new System.Threading.Thread(() =>
+		{
+			string line;
+			while ((line = Console.ReadLine()) != null) lock (commands) commands.Enqueue(line);
+			eof = true;
+		}) { IsBackground = true }.Start();
+		DateTime last = DateTime.Now;
+		DateTime busyUntil = DateTime.Now.AddSeconds(2);
+		while (!Application.isQuitting)
+		{
+			DateTime now = DateTime.Now;
+			Engine.Frame((float)(now - last).TotalSeconds);
+			last = now;
+			System.Threading.Thread.Sleep(16);
+			if (now < busyUntil) continue;
+			string cmd = null;
+			lock (commands) if (commands.Count > 0) cmd = commands.Dequeue();
+			if (cmd == null) { if (eof) break; continue; }
+			busyUntil = now.AddSeconds(0.5);
+			Console.WriteLine("> " + cmd);
+			string[] w = cmd.Trim().Split(new[] { ' ' }, 3);
+			try
+			{
+				switch (w[0])
+				{
+				case "show": Console.Write(p.Show()); break;
+				case "click": p.Click(w[1]); break;
+				case "type": p.Type(w[1], w.Length > 2 ? w[2] : ""); break;
+				case "wait": busyUntil = now.AddSeconds(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
+				case "open": p.Open(w[1]); break;
+				case "quit": Application.Quit(); break;
+				case "": case "#": break;
+				default: Console.WriteLine("commands: show, click PATH, type PATH TEXT, wait SECONDS, open C_X, quit"); break;
+				}
+			}
+			catch (Exception e) { Console.WriteLine("error: " + e.Message); }
+		}
+		return 0;
+	}
+}
