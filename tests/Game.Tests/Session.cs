@@ -12,6 +12,7 @@ public class Session : IDisposable
 	public readonly GameServer Server;
 	public readonly Player Player;
 	readonly string dir;
+	public readonly System.Collections.Generic.List<string> Logs = new System.Collections.Generic.List<string>();
 
 	public Session(string account = "player1")
 	{
@@ -33,7 +34,18 @@ public class Session : IDisposable
 		PlayerPrefs.Reload();
 		TGameSDK.Account = account;
 		TGameSDK.IsLogined = TGameSDK.isNewRole = TGameSDK.PaidForTests = false;
+		Debug.Sink = Logs.Add;
 		Player = new Player();
+	}
+
+	// From the start to the main screen, with the role of the first area.
+	public Session LogIn()
+	{
+		Shows("V_Login/LastLogin \"S1 Luoyang\"");
+		Click("V_Login/GameBtn");
+		Until(() => Model<M_MainScene>("C_MainScene") != null, "the main screen");
+		Settle();
+		return this;
 	}
 
 	public MainCore Core { get { return Player.Core; } }

@@ -223,7 +223,7 @@ public class M_CopyPoint : ModelBase
 		EventCenter.instance().remove(this, "Php_17_2");
 		JSONNode content = (e.Data as JSONNode)["content"];
 		_root.RefreshPurse(content["purse"]);
-		_root.BagDataInc.analyseArrayDatas(content["itemlist"] as JSONArray, false);
+		_root.BagDataInc.analyseArrayDatas(content["itemlist"].AsArray, false);
 		refreshPointInfo(content["pointlist"] as JSONArray);
 		setMulpTimeCount(content["multifightremainseconds"].AsInt, content["multifights"].AsInt);
 
@@ -245,7 +245,7 @@ public class M_CopyPoint : ModelBase
 	{
 		JSONNode content = (e.Data as JSONNode)["content"];
 		_root.RefreshPurse(content["purse"]);
-		_root.BagDataInc.analyseArrayDatas(content["itemlist"] as JSONArray, false);
+		_root.BagDataInc.analyseArrayDatas(content["itemlist"].AsArray, false);
 		refreshPointInfo(content["pointlist"] as JSONArray);
 	}
 
