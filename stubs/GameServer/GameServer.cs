@@ -204,7 +204,7 @@ public class GameServer
 		int q = data.IndexOf("?code=");
 		var req = Unpack(q < 0 ? null : data.Substring(q + 6), out bool signed);
 		var code = S(req?["code"]) ?? "0-0";
-		var file = Read("php/" + code);
+		var file = Pick(Read("php/" + code), req?["data"] as JsonObject);
 		JsonObject env;
 		if (!signed) env = Error(BadSign);
 		else if (file == null) env = Error(Refused);
@@ -261,6 +261,15 @@ public class GameServer
 		var file = Path.Combine(DataDir, name + ".json");
 		if (text == null && File.Exists(file)) text = File.ReadAllText(file);
 		return text == null ? null : JsonNode.Parse(text);
+	}
+
+	// A data file may answer by the request's data: {"when":[{"data":{"type":"2"},"answer":...}],"else":...}.
+	static JsonNode Pick(JsonNode file, JsonObject data)
+	{
+		if (!(file is JsonObject f) || !f.ContainsKey("when")) return file;
+		foreach (var w in f["when"].AsArray())
+			if (w["data"].AsObject().All(kv => S(data?[kv.Key]) == S(kv.Value))) return w["answer"];
+		return f["else"];
 	}
 
 	string Account(JsonObject req) =>
