@@ -582,7 +582,7 @@ public class HeroServiceDao {
                 _condNum += isJiBan(cons2,_heros,_curhero);
             }
             if (_condNum == conArray.Length) {
-                _ret += root.getTextColorByStars(1) + _sp.GetString("name") + " ";
+                _ret += root.getTextColorByStars(1) + _sp.GetString("name") + " , ";
             } else {
                 _ret += "[718caf]" + _sp.GetString("name") + " , ";
             }

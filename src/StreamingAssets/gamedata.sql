@@ -36,7 +36,7 @@ CREATE TABLE sg_item(id INTEGER PRIMARY KEY, name TEXT, type INTEGER, category I
 -- Equipment suits: HeroServiceDao.getSuitEquipProperty
 CREATE TABLE sg_suit(id INTEGER PRIMARY KEY, name TEXT, item_ids TEXT, abilitydata2 TEXT, abilitydata3 TEXT, abilitydata4 TEXT);
 -- Treasures (id = item id): BagData.HasRefine, HeroUtil, M_EquipInfo, M_TreasurePlate
-CREATE TABLE sg_treasure(id INTEGER PRIMARY KEY, combine_ids TEXT, unlockabilitydata TEXT, refine INTEGER, refineabilitydata TEXT, profitdata TEXT);
+CREATE TABLE sg_treasure(id INTEGER PRIMARY KEY, combine_ids TEXT, unlockabilitydata TEXT, refine INTEGER, refineabilitydata TEXT, profitdata TEXT, refinecopper TEXT, refineconsume TEXT);
 -- Equipment refinement limits (id digits 2-3 = sg_item.wash_id): M_EquipWash
 CREATE TABLE sg_equipwash(id INTEGER PRIMARY KEY, MinLevel INTEGER, MaxLevel INTEGER, HPLimit INTEGER, DefLimit INTEGER, MagDefLimit INTEGER, AtkLimit INTEGER, FinDMGLimit INTEGER, FinReDMGLimit INTEGER);
 -- Fashions (pictures and names "1|male,0|female"): BagData, FashionData, HeroIconUtil, HeroUtil.getDressAdds
@@ -95,8 +95,8 @@ INSERT INTO sg_code VALUES
 (1351,'Already refined to the highest level.'),
 (1744,'Camp battle is not open yet.'),
 (1822,'Hero level too low to advance.'),
-(2683,'A new pet slot is open.'),
-(2684,'Pet activated.'),
+(2683,'A new skill slot is open.'),
+(2684,'A new skill is active.'),
 (2685,'{0} reached skill level {1}!'),
 (3803,'Not enough gold.'),
 (4101,'The camp battle has not started yet.'),
@@ -109,9 +109,9 @@ INSERT INTO sg_code VALUES
 (10008,'Heroes from the normal recruit:'),
 (10009,'Heroes from the premium recruit:'),
 (10010,'Heroes from the ten-draw recruit:'),
-(10011,'Recruit'),
+(10011,' until free'),
 (10012,'Day $X$ reward'),
-(10013,'Day $X$ VIP reward'),
+(10013,'Login day $X$ reward'),
 (10014,'Copper'),
 (10015,'Gold'),
 (10016,'Level $X$ reward'),
@@ -147,8 +147,8 @@ INSERT INTO sg_code VALUES
 (10046,'Buy'),
 (10047,'Requires level $X$.'),
 (10048,'Owned: $X$'),
-(10049,'Refresh the star map?'),
-(10050,'Claim the star map reward?'),
+(10049,'This star soul lights no constellation. Use it anyway?'),
+(10050,'A star soul can still light a constellation. Refresh anyway?'),
 (10051,'Stars: '),
 (10052,'Free refreshes: '),
 (10053,'Stars lit: '),
@@ -156,17 +156,17 @@ INSERT INTO sg_code VALUES
 (10055,'Stamina'),
 (10056,'Endurance'),
 (10057,'Items'),
-(10058,'Fragments'),
+(10058,'Treasures'),
 (10059,'Notice'),
 (10060,'Expand the bag by 5 slots for '),
 (10061,'Bag expanded.'),
-(10062,'Stamina +'),
+(10062,'Gained '),
 (10063,'This item cannot be used here.'),
 (10064,'You need '),
 (10065,'Refined successfully.'),
 (10066,'This treasure cannot be refined.'),
-(10067,'Treasure strengthened.'),
-(10068,'No material to add.'),
+(10067,'No treasure can be added.'),
+(10068,'Add treasures to feed first.'),
 (10069,' times'),
 (10070,'Wrong invite code.'),
 (10071,'This feature is not open yet.'),
@@ -209,7 +209,7 @@ INSERT INTO sg_code VALUES
 (10112,'You still have tries left.'),
 (10113,'Buy 5 more tries for $Y$gold?$X$'),
 (10114,'Bought today: $X$'),
-(10116,'Cost: $X$ gold'),
+(10116,'Buys a day at your VIP level: $X$'),
 (10117,'Tries reset.'),
 (10118,'You still have tries left.'),
 (10119,'gold'),
@@ -227,15 +227,15 @@ INSERT INTO sg_code VALUES
 (10134,'Tip: treasures boost your heroes.'),
 (10135,'Tip: clear copies with 3 stars for boxes.'),
 (10136,'Equipment'),
-(10137,'Treasures'),
-(10138,'Fragments'),
+(10137,'Fragments'),
+(10138,'Fashion'),
 (10139,'Expand the bag by 5 slots for '),
 (10140,'Bag expanded.'),
-(10141,'Selling 4-star or better equipment. Continue?'),
+(10141,'Only equipment of 4 stars or more can be washed.'),
 (10142,'Owned: '),
 (10143,'Strength'),
 (10144,'Sold for '),
-(10146,'Refinement saved.'),
+(10146,'Washed. Keep the new values?'),
 (10147,'White Dragon'),
 (10148,'Azure Dragon'),
 (10149,'Sky Wolf'),
@@ -244,7 +244,7 @@ INSERT INTO sg_code VALUES
 (10152,'You hunted:'),
 (10153,'Not enough copper.'),
 (10154,'The soul bag is full.'),
-(10156,'Not enough gold.'),
+(10156,'The dragon can only be called for the first three hunters.'),
 (10157,'The soul bag is full.'),
 (10158,'The soul bag is full.'),
 (10159,'Requires VIP 5 or level 70.'),
@@ -252,9 +252,9 @@ INSERT INTO sg_code VALUES
 (10161,'EXP'),
 (10165,'Choose a soul to absorb.'),
 (10167,'Stamina sent.'),
-(10168,'Send'),
-(10169,'Claim'),
-(10170,'Sent'),
+(10168,'More'),
+(10169,'Add'),
+(10170,'Remove'),
 (10171,'Today'),
 (10172,'Yesterday'),
 (10173,'2 days ago'),
@@ -269,8 +269,8 @@ INSERT INTO sg_code VALUES
 (10182,'Added to the blacklist.'),
 (10183,'Removed from the blacklist.'),
 (10184,'No recommended players now.'),
-(10185,'Message sent.'),
-(10186,'Stamina claimed.'),
+(10185,'Stamina claimed.'),
+(10186,'Message sent.'),
 (10187,'Heroes'),
 (10188,'Hero Souls'),
 (10189,'Expand the hero bag by 5 slots for '),
@@ -285,19 +285,19 @@ INSERT INTO sg_code VALUES
 (10198,'Buy the growth plan for {0} gold?'),
 (10199,'Level '),
 (10202,'Claimed'),
-(10203,'View'),
-(10204,'Chat'),
-(10205,'Cancel'),
-(10206,'Expel'),
-(10207,'?'),
+(10203,'Spar'),
+(10204,'Add Friend'),
+(10205,'Chat'),
+(10206,'Impeach'),
+(10207,' Kick out'),
 (10208,'Promote'),
-(10209,'Demote'),
-(10210,'Transfer leader'),
-(10211,'Impeach'),
+(10209,'Transfer Leader'),
+(10210,'Demote'),
+(10211,'Leave Guild'),
 (10212,'Impeach the guild leader?'),
 (10213,'The leader has been offline for 7 days.'),
-(10214,'Expel '),
-(10215,'Done.'),
+(10214,'Confirm: '),
+(10215,'Friend request sent.'),
 (10216,'Remaining: '),
 (10217,'Today: '),
 (10218,'Requires level '),
@@ -306,11 +306,11 @@ INSERT INTO sg_code VALUES
 (10224,'Guild created.'),
 (10225,'Please enter a keyword.'),
 (10226,'No guild found.'),
-(10227,'Apply'),
-(10228,'Applied'),
+(10227,'Cancel'),
+(10228,'Apply'),
 (10229,'The passwords do not match.'),
 (10230,'Saved.'),
-(10231,'Saved.'),
+(10231,'Password changed.'),
 (10232,'Edit Notice'),
 (10233,'Edit Introduction'),
 (10234,'Guild Hall'),
@@ -323,7 +323,7 @@ INSERT INTO sg_code VALUES
 (10241,' to level '),
 (10242,'?'),
 (10243,'Only the leader can do this.'),
-(10244,'You left the guild.'),
+(10244,'The guild was disbanded.'),
 (10245,'You were expelled from the guild.'),
 (10246,'Remove all other members before leaving.'),
 (10247,'You left the guild.'),
@@ -344,9 +344,9 @@ INSERT INTO sg_code VALUES
 (10262,'Exchange'),
 (10263,'Limited'),
 (10264,'Floor '),
-(10265,'Choose a hero.'),
+(10265,'Hero not found.'),
 (10266,'Lineup saved.'),
-(10267,'Lineup changed.'),
+(10267,'Could not save the lineup.'),
 (10268,'Please enter a nickname.'),
 (10269,'Please enter an invite code.'),
 (10272,'Bronze Chest'),
@@ -426,27 +426,26 @@ INSERT INTO sg_code VALUES
 (10353,'Copper inspire succeeded.'),
 (10354,'Inspire failed.'),
 (10355,'Mystery Player'),
-(10356,'[ffff00]Build rewards:
-'),
-(10357,'Guild EXP +5'),
+(10356,' donated: +'),
+(10357,' guild EXP'),
 (10359,'Buy this hero?'),
 (10360,'A pet in battle cannot be removed.'),
 (10361,'A pet in battle cannot be fed.'),
-(10362,'Pet fed.'),
+(10362,'A pet of this kind is already in a slot.'),
 (10363,'The pet bag is full.'),
 (10364,'You got '),
 (10365,'Choose a pet.'),
 (10366,'Skill points +$X$'),
 (10367,'Training failed.'),
-(10368,'Open this slot?'),
-(10369,'Activate this pet?'),
-(10370,'Reset the skills?'),
-(10371,'Lock this skill?'),
-(10372,'Release this pet?'),
+(10368,'Open this pet slot for 100 gold? Free from level 45.'),
+(10369,'Open this pet slot for 300 gold? Free from level 50.'),
+(10370,'Open this pet slot for 500 gold? Free from level 60.'),
+(10371,'Open this pet slot for 600 gold?'),
+(10372,'Open this pet slot for 800 gold?'),
 (10374,'Choose pets to feed.'),
 (10375,'Spend {0} gold?'),
-(10376,'Skill locked.'),
-(10377,'Skill unlocked.'),
+(10376,'Skill unlocked.'),
+(10377,'Skill locked.'),
 (10378,'Lock'),
 (10379,'Unlock'),
 (10380,'Betting is closed.'),
@@ -493,25 +492,25 @@ INSERT INTO sg_code VALUES
 (10443,'Refine rewards'),
 (10444,'Rebirth rewards'),
 (10445,'Nothing to refine.'),
-(10446,'Choose heroes to refine.'),
-(10447,'Choose equipment to refine.'),
-(10448,'Choose a hero to rebirth.'),
-(10449,'Choose a treasure to rebirth.'),
-(10450,'Choose one first.'),
-(10453,'Gold'),
-(10454,'Recharge'),
+(10446,'Choose heroes.'),
+(10447,'Choose equipment.'),
+(10448,'Choose treasures.'),
+(10449,'Choose fashion.'),
+(10450,'You can choose up to 5.'),
+(10453,'Copper, for training heroes and equipment.'),
+(10454,'Recharge $X$ more gold for the next VIP level.'),
 (10455,'First recharge bonus'),
 (10456,'Recharge to become VIP'),
 (10457,'Recharge to get $X$x gold'),
 (10458,'Item bought.'),
 (10459,'Shared.'),
-(10460,'VIP $X$ reward'),
+(10460,'Level $X$ wheel rewards'),
 (10461,'Change Equipment'),
 (10462,'Change Treasure'),
-(10463,'Hero strengthened.'),
-(10464,'No heroes to add.'),
+(10463,'No heroes can be used as material.'),
+(10464,'Choose heroes to use as material first.'),
 (10465,'One-click equip unlocks at level 35.'),
-(10466,'Equipped.'),
+(10466,'Joined the lineup.'),
 (10467,'Removed.'),
 (10468,'Using 4-star or better material. Continue?'),
 (10469,'Advance'),
@@ -523,7 +522,7 @@ INSERT INTO sg_code VALUES
 (10476,'Treasures to use as material'),
 (10477,'No treasures available.'),
 (10478,'This player has no heroes.'),
-(10479,'Bond bonus +{0}%'),
+(10479,'Active bonds: {0}'),
 (10480,'Completed'),
 (10481,'Need 30 points'),
 (10482,'Need 60 points'),
@@ -570,10 +569,10 @@ INSERT INTO sg_code VALUES
 (10539,'Sweep needs level 30 or VIP 2.'),
 (10540,'Not enough stamina.'),
 (10541,'Max'),
-(10543,'Unlock'),
-(10544,'Unlocked'),
+(10543,'Lock'),
+(10544,'Unlock'),
 (10546,'Refresh the shop?'),
-(10547,'Order created.'),
+(10547,'The order failed, please try again.'),
 (10548,' copper/hour'),
 (10549,'Guild battle prepares in '),
 (10550,'Guild battle in progress'),
@@ -582,7 +581,7 @@ INSERT INTO sg_code VALUES
 (10557,'Unsaved refinement will be lost. Cancel?'),
 (10558,'btn_limitshop'),
 (10559,'btn_rechargegift'),
-(10560,'btn_luckyturn'),
+(10560,'btn_weekenshop'),
 (10561,'Opens at level {0}.'),
 (10564,'Claim'),
 (10565,'Claimed'),
@@ -606,12 +605,12 @@ INSERT INTO sg_code VALUES
 (10583,'Status: {0}'),
 (10584,' hit for'),
 (10585,'My damage: '),
-(10586,'Preparing'),
-(10587,'Fighting'),
+(10586,'Defender'),
+(10587,'Attacker'),
 (10588,'{0}''s boss'),
 (10589,'{0}''s base'),
 (10590,'Revived.'),
-(10591,'New chests dropped!'),
+(10591,'Chest handed out.'),
 (10592,'Chests: {0}'),
 (10593,'Cost: {0} gold'),
 (10594,'Opponent: '),
@@ -621,7 +620,7 @@ INSERT INTO sg_code VALUES
 (10598,'My reward:'),
 (10599,'Attack Log'),
 (10600,'Defense Log'),
-(10601,'{0} was hit by {1} for {2} damage'),
+(10601,'{0} hit {1} for {2} damage'),
 (10602,'{0} attacked {1}; {2} hit {3} for {4}'),
 (10603,'{1} hit {0} for {2} damage'),
 (10604,'{0} finished off {1} with {2} damage'),
@@ -638,7 +637,7 @@ INSERT INTO sg_code VALUES
 (10615,'Last hit: '),
 (10616,'Max '),
 (10617,'Endurance +{0}'),
-(10618,'Challenges left: {0}'),
+(10618,'Spars with this friend today: {1}/{0}'),
 (10619,'Requires VIP {0}.'),
 (10620,'Spins left: {0}'),
 (10621,'Ends in {0}d {1}h {2}m'),
@@ -680,8 +679,8 @@ INSERT INTO sg_code VALUES
 (11029,' every hour'),
 (11030,'Ranks update'),
 (11031,'Not enough endurance.'),
-(11032,'Add'),
-(11033,'as a friend?'),
+(11032,'Friend'),
+(11033,':'),
 (11034,'Remove{0}'),
 (11035,'Stamina sent to all friends.'),
 (11041,'Get '),
@@ -799,3 +798,156 @@ INSERT INTO sg_affix VALUES
 (7,'Force'),
 (8,'Wisdom'),
 (9,'Attack');
+INSERT INTO sg_destiny VALUES
+(1,0,2,'Taiyi I',1,1000,'1|100'),
+(2,1,3,'Taiyi II',2,1500,'9|20'),
+(3,2,4,'Taiyi III',3,2000,'4|30,5|30'),
+(4,3,5,'Taiyi IV',3,2500,'7|200'),
+(5,4,0,'Taiyi V',4,3000,'1|150');
+INSERT INTO sg_copy VALUES
+(1,0,1,'Yellow Turban Rising',9,'3,6,9','1|0|500','1|0|1000','1|0|2000','copy_1','head_2','copybg_1',0);
+INSERT INTO sg_point VALUES
+(1001,1,'Zhuo Commandery','head_1',20,6,100,150,200,5,8,10,1,1,1,'','101',''),
+(1002,1,'Yellow Turban Camp','head_3',20,6,150,200,250,5,8,10,1,1,1,'','',''),
+(1003,1,'Zhang Jiao','head_4',5,10,300,400,500,10,15,20,1,1,1,'','','');
+INSERT INTO sg_army VALUES
+(101,'Yellow Turban Vanguard',1001,'1001','','1002');
+INSERT INTO sg_talk VALUES
+('t1001',1001,0,0,999,0,'[HERO]','Yellow Turbans are raiding the village. To arms!'),
+('t1002',1001,1,1,0,2,'Bandit','Hand over your grain!'),
+('t1003',1002,1,0,999,0,'[HERO]','The village is safe. On to the capital!');
+INSERT INTO sg_npcheader VALUES
+(250,'hero_female'),
+(251,'hero_male'),
+(2,'bandit');
+INSERT INTO sg_aster VALUES
+(1,'aster_1'),
+(2,'aster_2'),
+(3,'aster_3'),
+(4,'aster_4'),
+(5,'aster_5'),
+(6,'aster_6'),
+(7,'aster_7'),
+(8,'aster_8');
+INSERT INTO sg_hero VALUES
+(61,'Zhou Cang',1,1,1,2,2,10,0,'A loyal guard of Guan Yu.','head_61','quan_61','quan_61','zhan_61',6000,6500,4000,1700,110,230,85,6,75,5,41,42,'','2',4,'1|1','0|61,1|61',0,800,80),
+(62,'Zhao Yun',1,1,1,4,4,12,1,'The dragon of Changshan.','head_62','quan_62','quan_62','zhan_62',8800,9500,7000,2500,180,330,125,8,95,7,41,42,'','2',4,'1|1','0|62,1|62',0,3000,300);
+INSERT INTO sg_show VALUES
+(1,'61,4'),
+(2,'62,3'),
+(3,'2'),
+(4,''),
+(5,'2001'),
+(6,''),
+(7,''),
+(8,''),
+(9,''),
+(10,'');
+INSERT INTO sg_item VALUES
+(13001,'Tiger Soul',13,9,1,1,0,'soul_13001','soul_13001','A war soul of attack.','9|30|5',0,0,0,501,0,0,0,'','',0,10),
+(13002,'Turtle Soul',13,4,2,2,0,'soul_13002','soul_13002','A war soul of defense.','4|20|4',0,0,0,501,0,0,0,'','',0,20),
+(13003,'Crane Soul',13,1,3,3,0,'soul_13003','soul_13003','A war soul of life.','1|200|30',0,0,0,501,0,0,0,'','',0,40),
+(13004,'Phoenix Soul',13,7,4,4,0,'soul_13004','soul_13004','A war soul of force.','7|300|50',0,0,0,501,0,0,0,'','',0,80),
+(13005,'Dragon Soul',13,9,5,5,0,'soul_13005','soul_13005','A war soul of fury.','9|120|20',0,0,0,501,0,0,0,'','',0,160),
+(13006,'Soul Crystal',13,0,1,1,0,'soul_13006','soul_13006','Upgrade material for war souls.','',0,0,0,501,0,0,0,'','',0,50),
+(4001,'Spirit Fruit',4,0,2,2,0,'petfood_4001','petfood_4001','Pet food: 100 pet EXP.','',0,0,0,0,0,0,0,'','',100,100),
+(5101,'Ice Turtle Fragment',5,1,3,3,0,'pet_head_2','pet_head_2','Collect 10 to hatch an Ice Turtle.','',0,0,0,0,2,10,0,'','',0,0);
+INSERT INTO sg_levelup(id,lv1,lv2,lv3,lv4,lv5,lv6,lv7,lv8,lv9,lv10,lv11,lv12,lv13,lv14,lv15,lv16,lv17,lv18,lv19,lv20,lv21,lv22,lv23,lv24,lv25,lv26,lv27,lv28,lv29,lv30) VALUES
+(501,50,140,270,440,650,900,1190,1520,1890,2300,2750,3240,3770,4340,4950,5600,6290,7020,7790,8600,9450,10340,11270,12240,13250,14300,15390,16520,17690,18900);
+INSERT INTO sg_huntsoul VALUES
+(1,'White Dragon','Hunts common souls.','13001,13002,13006'),
+(2,'Azure Dragon','Hunts souls of up to three stars.','13001,13002,13003,13006'),
+(3,'Sky Wolf','Hunts souls of up to three stars.','13002,13003,13006'),
+(4,'Purple Phoenix','Hunts souls of up to four stars.','13003,13004,13006'),
+(5,'Red Qilin','Hunts the rarest souls.','13004,13005');
+INSERT INTO sg_pet VALUES
+(2,'Ice Turtle',3,3,12,'pet_2','pet_head_2',301,4,10,'2,1','0|0|1000','4,3');
+-- Shop, recharge and VIP (helper i11)
+INSERT INTO sg_vip VALUES
+(0,0,'VIP 0: elite copy resets 1, trial tower buys 1 a day.','','1|20|10','1|2|20|10,2|2|20|10',1),
+(1,100,'VIP 1: elite copy resets 1, trial tower buys 1 a day.','3001|1','1|20|10','1|2|20|10,2|2|20|10',1),
+(2,300,'VIP 2: elite copy resets 2, trial tower buys 1 a day.','3001|1','2|20|10','1|2|20|10,2|2|20|10',1),
+(3,500,'VIP 3: elite copy resets 2, trial tower buys 2 a day.','3002|1','2|20|10','1|2|20|10,2|2|20|10',2),
+(4,1000,'VIP 4: elite copy resets 3, trial tower buys 2 a day.','3002|1','3|20|10','1|2|20|10,2|2|20|10',2),
+(5,2000,'VIP 5: elite copy resets 3, trial tower buys 2 a day.','3002|1','3|20|10','1|2|20|10,2|2|20|10',2),
+(6,3000,'VIP 6: elite copy resets 4, trial tower buys 3 a day.','3002|1','4|20|10','1|2|20|10,2|2|20|10',3),
+(7,5000,'VIP 7: elite copy resets 4, trial tower buys 3 a day.','3002|1','4|20|10','1|2|20|10,2|2|20|10',3),
+(8,7000,'VIP 8: elite copy resets 5, trial tower buys 3 a day.','3002|1','5|20|10','1|2|20|10,2|2|20|10',3),
+(9,10000,'VIP 9: elite copy resets 5, trial tower buys 4 a day.','3002|1','5|20|10','1|2|20|10,2|2|20|10',4),
+(10,15000,'VIP 10: elite copy resets 6, trial tower buys 4 a day.','3002|1','6|20|10','1|2|20|10,2|2|20|10',4),
+(11,20000,'VIP 11: elite copy resets 6, trial tower buys 4 a day.','3002|1','6|20|10','1|2|20|10,2|2|20|10',4),
+(12,30000,'VIP 12: elite copy resets 7, trial tower buys 5 a day.','3002|1','7|20|10','1|2|20|10,2|2|20|10',5),
+(13,50000,'VIP 13: elite copy resets 7, trial tower buys 5 a day.','3002|1','7|20|10','1|2|20|10,2|2|20|10',5),
+(14,100000,'VIP 14: elite copy resets 8, trial tower buys 5 a day.','3002|1','8|20|10','1|2|20|10,2|2|20|10',5);
+INSERT INTO sg_hero_view VALUES
+(1,'2,3'),
+(2,'2,3,4'),
+(3,'3,4');
+INSERT INTO sg_item VALUES
+(3001,'Small VIP Pack',3,0,3,3,0,'gift_3001','gift_3001','5 Stamina Potions and 1000 copper.','',0,0,0,0,0,0,0,'3|1001|5,1|0|1000','',0,0),
+(3002,'Large VIP Pack',3,0,4,4,0,'gift_3002','gift_3002','3 Advance Stones, Liao Hua and 5000 copper.','',0,0,0,0,0,0,0,'3|1002|3,4|4|1,1|0|5000','',0,0),
+(10042,'Prestige Token',3,0,2,2,0,'item_10042','item_10042','Use it for 100 prestige.','',0,0,0,0,0,0,0,'1|7|100','',0,0);
+-- i10: bag, equipment, treasures, fashion
+INSERT INTO sg_item VALUES
+(1003,'Bronze Chest',15,0,3,3,0,'item_1003','item_1003','Open it and choose one reward.','',0,0,0,0,0,0,0,'3|1002|2,3|1001|3','',0,0),
+(1004,'Silver Chest',8,0,3,3,0,'item_1004','item_1004','Opens with a Silver Key.','',0,0,0,0,0,0,1005,'3|1002|1','',100,0),
+(1005,'Silver Key',3,0,2,2,0,'item_1005','item_1005','Opens a Silver Chest.','',0,0,0,0,0,0,0,'','',50,0),
+(2002,'Green Dragon Blade',1,1,4,4,12,'equip_2002','equip_2002','Guan Yu''s famous glaive.','9|200|2000',0,11,201,0,0,0,0,'','',2000,0),
+(2003,'Tiger Helm',1,2,3,3,11,'equip_2003','equip_2003','Part of the Tiger suit.','4|60|600',1,11,201,0,0,0,0,'','',800,0),
+(2004,'Tiger Armor',1,3,3,3,11,'equip_2004','equip_2004','Part of the Tiger suit.','5|60|600',1,11,201,0,0,0,0,'','',800,0),
+(2005,'Tiger Boots',1,4,3,3,11,'equip_2005','equip_2005','Part of the Tiger suit.','1|600|6000',1,11,201,0,0,0,0,'','',800,0),
+(2006,'Tiger Blade',1,1,3,3,11,'equip_2006','equip_2006','Part of the Tiger suit.','9|90|900',1,11,201,0,0,0,0,'','',800,0),
+(5201,'Green Dragon Blade Fragment',5,0,4,4,0,'equip_2002','equip_2002','Collect 5 to forge a Green Dragon Blade.','',0,0,0,0,2002,5,0,'','1001,1002',100,0),
+(5202,'Tiger Helm Fragment',5,0,3,3,0,'equip_2003','equip_2003','Collect 10 to forge a Tiger Helm.','',0,0,0,0,2003,10,0,'','1003',50,0),
+(501001,'Jade Horse',11,1,2,2,8,'treasure_501001','treasure_501001','Feed it to a horse to strengthen it.','1|100|1000',0,0,0,601,0,0,0,'','',300,100),
+(11001,'Red Hare',11,1,4,4,13,'treasure_11001','treasure_11001','The finest horse under heaven.','9|100|1000',0,0,0,601,0,0,0,'','',3000,500),
+(14001,'Crimson Robe',14,0,4,4,12,'dress_14001','dress_14001','A robe of crimson silk.','',0,0,0,0,0,0,0,'','',0,0),
+(14901,'Fashion Essence',10,0,3,3,0,'item_14901','item_14901','Used to strengthen fashion.','',0,0,0,0,0,0,0,'','',0,0),
+(60007,'Wash Stone',10,0,3,3,0,'item_60007','item_60007','Used to wash equipment.','',0,0,0,0,0,0,0,'','',0,0);
+INSERT INTO sg_suit VALUES
+(1,'Tiger Suit','2006,2003,2004,2005','1|500,9|50','4|40,5|40','1|1000,9|100,4|80,5|80');
+INSERT INTO sg_treasure VALUES
+(501001,'','',0,'','','',''),
+(11001,'','3|9|50,5|9|100',1,'9|20','2|11','0|5000,1|6000,2|7000,3|8000,4|9000,5|10000,6|11000,7|12000,8|13000,9|14000,10|15000','0|501001|1,1|501001|1,2|501001|1,3|501001|1,4|501001|2,5|501001|2,6|501001|2,7|501001|2,8|501001|3,9|501001|3,10|501001|3');
+INSERT INTO sg_profit VALUES
+(11,'Red Hare Rider','Attack +20% when Guan Yu rides the Red Hare.','2|11001','9|20');
+INSERT INTO sg_dress VALUES
+(14001,'Crimson Robe',1,4,'dress_14001','head_dress_14001','quan_dress_14001','zhan_dress_14001','1|500,9|50,4|30,5|30','1|50,9|5,4|3,5|3',20,1000,2,14901);
+INSERT INTO sg_levelup(id,lv1,lv2,lv3,lv4,lv5,lv6,lv7,lv8,lv9,lv10) VALUES
+(601,100,250,450,700,1000,1400,1900,2500,3200,4000);
+-- Heroes and squad (issue 8): hero souls (type 7, combine_id = hero), favour gifts (type 9, sellexp = favour), famous generals
+INSERT INTO sg_item VALUES
+(7002,'Guan Yu Soul',7,0,5,5,0,'head_2','head_2','Gather 10 to recruit Guan Yu.','',0,0,0,0,2,10,0,'','',0,0),
+(7004,'Liao Hua Soul',7,0,3,3,0,'head_4','head_4','Gather 10 to recruit Liao Hua.','',0,0,0,0,4,10,0,'','',0,0),
+(9001,'Fine Wine',9,0,3,3,0,'item_9001','item_9001','A gift for a famous general: favour +50.','',0,0,0,0,0,0,0,'','',100,50);
+INSERT INTO sg_star VALUES
+(3,'quan_3',401,'s1|9|15,s4|1|150,s2|4|8,s3|5|8');
+INSERT INTO sg_star_achievement VALUES
+(1,'Rising Fame',1),
+(2,'Renowned Lords',5),
+(3,'Legends of the Age',10);
+-- guild (issue 13)
+INSERT INTO sg_levelup(id,lv1,lv2,lv3,lv4,lv5,lv6,lv7,lv8,lv9,lv10,lv11,lv12,lv13,lv14,lv15,lv16,lv17,lv18,lv19,lv20,lv21) VALUES
+(2001,1000,2000,3000,4000,5000,6000,7000,8000,9000,10000,11000,12000,13000,14000,15000,16000,17000,18000,19000,20000,21000),
+(2002,1500,3000,4500,6000,7500,9000,10500,12000,13500,15000,16500,18000,19500,21000,22500,24000,25500,27000,28500,30000,31500),
+(2003,1500,3000,4500,6000,7500,9000,10500,12000,13500,15000,16500,18000,19500,21000,22500,24000,25500,27000,28500,30000,31500),
+(2004,2000,4000,6000,8000,10000,12000,14000,16000,18000,20000,22000,24000,26000,28000,30000,32000,34000,36000,38000,40000,42000),
+(2005,2000,4000,6000,8000,10000,12000,14000,16000,18000,20000,22000,24000,26000,28000,30000,32000,34000,36000,38000,40000,42000);
+INSERT INTO sg_teamcopy VALUES
+(400102,400103,1,1,'Yellow Turban Remnants','teamcopy_1','head_3',2,100,'1001|50,1002|20'),
+(400103,400104,1,2,'Dong Zhuo''s Guard','teamcopy_2','head_4',3,150,'1002|30'),
+(400104,0,1,3,'Hulao Pass','teamcopy_3','head_4',3,200,'2001|10');
+INSERT INTO sg_point VALUES
+(4001,0,'Remnant Camp','head_3,head_4',5,0,0,0,0,0,0,0,1,1,1,'','','4001,4002');
+INSERT INTO sg_army VALUES
+(4001,'Turban Archers',4001,'0','','0'),
+(4002,'Zhang Bao',4001,'0','','0');
+INSERT INTO sg_dailytask VALUES
+(2,'Copy Raider','Clear any copy 5 times.','task_copy',10,5),
+(4,'Arena Challenger','Fight in the arena 3 times.','task_arena',20,3),
+(9,'Boss Hunter','Attack the world boss once.','task_boss',20,1),
+(10,'Good Friend','Give stamina to 2 friends.','task_friend',10,2);
+INSERT INTO sg_dailyscore VALUES
+(1,'1|0|5000'),
+(2,'1|1|20,3|1001|2'),
+(3,'1|1|50,3|1002|3');

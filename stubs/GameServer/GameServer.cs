@@ -221,6 +221,7 @@ public class GameServer
 					ui["user_id"] = conn.User;
 					ui["nickname"] = S(role["nickname"]);
 					ui["gender"] = S(role["gender"]);
+					if (!Answers.ContainsKey("php/11-1")) ui["level"] = S(role["level"]);
 				}
 			}
 			ui["servertime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
@@ -268,8 +269,8 @@ public class GameServer
 	{
 		if (!(file is JsonObject f) || !f.ContainsKey("when")) return file;
 		foreach (var w in f["when"].AsArray())
-			if (w["data"].AsObject().All(kv => S(data?[kv.Key]) == S(kv.Value))) return w["answer"];
-		return f["else"];
+			if (w["data"].AsObject().All(kv => S(data?[kv.Key]) == S(kv.Value))) return w["answer"].DeepClone();
+		return f["else"]?.DeepClone();
 	}
 
 	string Account(JsonObject req) =>

@@ -46,6 +46,40 @@ public class Player
 		Core.Audio = main.AddComponent<AudioSource>();
 		Core.ButtonClickAudio = Resources.Load<AudioClip>("Sound/Click");
 		scene.SetActive(true);
+		// Prefab values that no code sets: the guild copy's captain room.
+		Engine.Prefabs["CopyPoint_Captain"] = go => go.AddComponent<V_GuildCopyPoint>().IsCaptain = true;
+		// The refine screen's four kinds: heroes, equipment, treasures, fashion.
+		Engine.Prefabs["V_Refine"] = go => { V_Refine v = go.GetComponent<V_Refine>(); v.TypeAddBtns = Keep(v.TypeAddBtns, 4); v.TypeLabels = Keep(v.TypeLabels, 4); };
+		// The pet screen: eight slots named by index (the pet on centre), each with an add and a detail button; twelve attribute labels.
+		Engine.Prefabs["V_PetMain"] = go =>
+		{
+			V_PetMain v = go.GetComponent<V_PetMain>();
+			v.AddPets = Grow(v.AddPets, 16, "AddPets");
+			v.PlusTypeAndValues = Grow(v.PlusTypeAndValues, 12, "PlusTypeAndValues");
+			for (int i = 0; i < 8; i++) v.Positions[i].name = i.ToString();
+		};
+	}
+
+	// The first n of a prefab's widget array; the rest were never in the prefab.
+	static T[] Keep<T>(T[] a, int n) where T : Component
+	{
+		for (int i = n; i < a.Length; i++) UnityEngine.Object.DestroyImmediate(a[i].gameObject);
+		Array.Resize(ref a, n);
+		return a;
+	}
+
+	// A prefab's widget array longer than the placeholder's: the rest are placeholders too.
+	static T[] Grow<T>(T[] a, int n, string field) where T : Component
+	{
+		int i = a.Length;
+		Array.Resize(ref a, n);
+		for (; i < n; i++)
+		{
+			GameObject go = new GameObject(field + "[" + i + "]") { placeholder = true };
+			go.transform.SetParent(a[0].transform.parent, false);
+			a[i] = go.GetComponent<T>();
+		}
+		return a;
 	}
 
 	static Transform Prefab(string name)
@@ -143,11 +177,14 @@ public class Player
 		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 	}
 
+	// Types into an input (then submits it), or into the label that an input box shows.
 	public void Type(string path, string text)
 	{
 		GameObject go = Find(path);
 		UIInput input = go == null ? null : Own<UIInput>(go.transform);
-		if (input == null) throw new ArgumentException("no input at " + path);
+		UILabel label = go == null ? null : Own<UILabel>(go.transform);
+		if (input == null && label == null) throw new ArgumentException("no input at " + path);
+		if (input == null) { label.text = text; return; }
 		input.value = text;
 		input.Submit();
 	}

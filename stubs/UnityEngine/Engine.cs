@@ -14,6 +14,8 @@ namespace UnityEngine
 		internal static readonly List<Object> DestroyQueue = new List<Object>();
 		static readonly Queue<Action> pending = new Queue<Action>();
 		public static int FrameCount { get; private set; }
+		// Values a prefab holds that no code sets, by the name of the placeholder made for it (the player fills this).
+		public static readonly Dictionary<string, Action<GameObject>> Prefabs = new Dictionary<string, Action<GameObject>>();
 
 		// Another thread hands work to the frame thread (socket, console).
 		public static void Post(Action a) { lock (pending) pending.Enqueue(a); }

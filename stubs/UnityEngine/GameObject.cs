@@ -82,7 +82,8 @@ namespace UnityEngine
 			Component c = (Component)Activator.CreateInstance(t, true);
 			c.gameObject = this;
 			components.Add(c);
-			if (placeholder) Fill(c);
+			Action<GameObject> prefab;
+			if (placeholder) { Fill(c); if (Engine.Prefabs.TryGetValue(t.Name, out prefab)) prefab(this); }
 			MonoBehaviour b = c as MonoBehaviour;
 			if (b != null && activeInHierarchy) b.Wake();
 			return c;
@@ -215,7 +216,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
 				Type ft = f.FieldType;
-				if (f.IsInitOnly || f.GetValue(c) != null) continue;
+				if (f.IsInitOnly || f.GetValue(c) != null || InScene(ft)) continue;
 				if (ft.IsArray && IsFillable(ft.GetElementType()))
 				{
 					Array a = Array.CreateInstance(ft.GetElementType(), fillDepth < 4 ? 10 : 0);
@@ -242,12 +243,19 @@ namespace UnityEngine
 				else if (ft == typeof(string)) f.SetValue(c, "");
 			}
 		}
+		// a prefab cannot reference the scene: a script type that an object of the scene (not a placeholder) holds stays null
+		static bool InScene(Type t)
+		{
+			return typeof(MonoBehaviour).IsAssignableFrom(t) && Engine.Objects.Exists(o => !o.placeholder && !o.destroyed && o.components.Exists(c => c.GetType() == t));
+		}
 		static bool IsFillable(Type t) { return Array.Exists(fillable, b => b.IsAssignableFrom(t)) && !t.IsAbstract; }
 
 		object Child(string name, Type t)
 		{
 			GameObject go = new GameObject(name) { placeholder = true, fillDepth = fillDepth + 1 };
 			go.transform.SetParent(transform, false);
+			Action<GameObject> prefab;
+			if (Engine.Prefabs.TryGetValue(name, out prefab)) prefab(go);
 			if (t == typeof(GameObject)) return go;
 			return go.GetComponent(t);
 		}

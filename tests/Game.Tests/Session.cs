@@ -19,7 +19,7 @@ public class Session : IDisposable
 		Engine.Reset();
 		SceneConfig.ins = null;
 		dir = Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N"));
-		Server = new GameServer { HttpPort = 0, SocketPort = 0 };
+		Server = new GameServer { HttpPort = 0, SocketPort = 0, SqlPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets", "gamedata.sql") };
 		Server.Start();
 		string assets = Path.Combine(dir, "StreamingAssets");
 		Directory.CreateDirectory(assets);

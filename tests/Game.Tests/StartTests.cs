@@ -44,6 +44,13 @@ public class StartTests
 			Assert.Contains(s.Core.getLanguageByCode(10268), s.Logs);
 			s.Player.Type("V_CreatRole/NickName", "Zilong");
 			s.Click("V_CreatRole/CreatBtn");
+			// a level-1 role first plays the tutorial fight: click through its dialogue to the win screen
+			s.Until(() =>
+			{
+				if (s.Player.Find("V_Battle/V_Dialog/VButton") != null) s.Player.Click("V_Battle/V_Dialog/VButton");
+				return s.Player.Find("V_FightWin") != null;
+			}, "the tutorial fight's end");
+			s.Click("V_FightWin/ConfirmBtnClick");
 			s.Until(() => s.Model<M_MainScene>("C_MainScene") != null, "the main screen");
 			Assert.Equal("2", (string)s.Core.Config["AreaId"]);
 			Assert.Equal("Zilong", s.Core.UserInfo["nickname"].Value);

@@ -287,34 +287,34 @@ public class HeroUtil
 		return value;
 	}
 
-	//cur: 算上阵容里生效的缘分加成; 预览(进阶后等)时为 false
+	//cur 为 false 时是预览(进阶后等), 与当前同样算上阵容里生效的缘分, 前后数值才可比
 	public static int caculate_hp(Hero hero, List<Hero> team, bool cur = true)
 	{
-		return caculate(hero, team, cur, 1, 0, hero.getHealthfactor1(), hero.getHealthfactor2());
+		return caculate(hero, team, 1, 0, hero.getHealthfactor1(), hero.getHealthfactor2());
 	}
 
 	public static int caculate_atk(Hero hero, List<Hero> team, bool cur = true)
 	{
-		return caculate(hero, team, cur, 9, 1, hero.getAttackbase(), hero.getQuality());
+		return caculate(hero, team, 9, 1, hero.getAttackbase(), hero.getQuality());
 	}
 
 	public static int caculate_def(Hero hero, List<Hero> team, bool cur = true)
 	{
-		return caculate(hero, team, cur, 4, 2, hero.getPhysicaldefensebase(), hero.getPhysicaldefensegrow());
+		return caculate(hero, team, 4, 2, hero.getPhysicaldefensebase(), hero.getPhysicaldefensegrow());
 	}
 
 	public static int caculateMagicDef(Hero hero, List<Hero> team, bool cur = true)
 	{
-		return caculate(hero, team, cur, 5, 3, hero.getMagicaldefensebase(), hero.getMagicaldefensegrow());
+		return caculate(hero, team, 5, 3, hero.getMagicaldefensebase(), hero.getMagicaldefensegrow());
 	}
 
 	//(基础 + 成长 * (等级-1)) * (1 + 进阶等级/10) + 装备、宝物、战魂、天命、时装, 再乘缘分百分比
-	private static int caculate(Hero hero, List<Hero> team, bool cur, int type, int dressIndex, float baseValue, float grow)
+	private static int caculate(Hero hero, List<Hero> team, int type, int dressIndex, float baseValue, float grow)
 	{
 		float value = (baseValue + grow * (hero.getStrengthlevel() - 1)) * (1 + hero.getForwardlevel() / 10f);
 		value += outfitAdds(hero.getEquipdata(), type) + outfitAdds(hero.getTreasuredata(), type) + outfitAdds(hero.getFightsouldata(), type);
 		value += getDestinyAdds(hero.getDestinydata(), type) + getDressAdds(hero.getDressdata(), dressIndex);
-		if (cur && team != null)
+		if (team != null)
 		{
 			value *= 1 + profitAdds(hero, team, type) / 100f;
 		}

@@ -47,8 +47,9 @@ public class M_Squad : ModelBase
 		for (int i = 0; i < 6; i++)
 		{
 			Viewer.Equips[i].root = _root;
+			Viewer.Equips[i].category = i < 4 ? i + 1 : 10 - i;
 		}
-		for (int i = 0; i < 8; i++)
+		for (int i = 0; i < Viewer.Souls.Length; i++)
 		{
 			Viewer.Souls[i].root = _root;
 		}

@@ -27,6 +27,7 @@ public class M_GangEnemyItem : ModelBase
 		JSONNode data = new JSONClass();
 		data["code"] = "46-5";
 		data["user_id"] = userId;
+		_root.MVCManagerInc.add_control("C_BattleProxy", new C_BattleProxy());
 		_root.MVCManagerInc.send("C_BattleProxy", "get_data", data);
 	}
 }

@@ -878,7 +878,7 @@ public class M_GangFight : ModelBase {
         }
         Viewer.ResultTitle.text = resultStr;
         refresh_over_list();
-        Viewer.FinalWinner.text = string.Format(_root.getLanguageByCode(10597), attackerschampionteaminfo["name"], attackerschampionteaminfo["captain"], ChampionTitle);
+        Viewer.FinalWinner.text = string.Format(_root.getLanguageByCode(10597), attackerschampionteaminfo["name"].Value, attackerschampionteaminfo["captain"].Value, ChampionTitle);
         Viewer.OverPanel.SetActive(true);
     }
 

@@ -20,8 +20,8 @@ public class M_CheckPvPLost : ModelBase
 		Viewer.FightReplay.onClick.Add(new EventDelegate(this,"on_click",new EventData(this, "FightReplay")));
 		Viewer.Comfirm.onClick.Add(new EventDelegate(this,"on_click",new EventData(this, "Comfirm")));
 
-		EventCenter.instance().asyn_add(this,"Php_18-20");
-		EventCenter.instance().asyn_add(this,"Php_18-20_error");
+		EventCenter.instance().asyn_add(this,"Php_18_20");
+		EventCenter.instance().asyn_add(this,"Php_18_20_error");
 	}
 	public void getFileContent(JSONNode data)
 	{
