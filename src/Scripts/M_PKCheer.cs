@@ -115,11 +115,11 @@ public class M_PKCheer : ModelBase
 		                                    costMoney.ToString () + "       ", _root.getLanguageByCode(10384), nickName, _root.getLanguageByCode(10385));
 
 		//玩家头像
-		if (userInfo ["userinfo"] ["dress_id"].AsInt > 0) {
-			Viewer.BetPlayerHead.spriteName = HeroIconUtil.getHeadPicByOther (userInfo ["userinfo"] ["dress_id"].AsInt,
-								userInfo ["userinfo"] ["gender"].AsInt,	_root);
+		if (userInfo ["dress_id"].AsInt > 0) {
+			Viewer.BetPlayerHead.spriteName = HeroIconUtil.getHeadPicByOther (userInfo ["dress_id"].AsInt,
+								userInfo ["gender"].AsInt,	_root);
 		} else {
-			Viewer.BetPlayerHead.spriteName = LoadHeadPicByHeroID (userInfo["userinfo"]["hero_id"].AsInt);
+			Viewer.BetPlayerHead.spriteName = LoadHeadPicByHeroID (userInfo["hero_id"].AsInt);
 		}
 	}
 

@@ -83,6 +83,7 @@ public class M_PKPrepare : M_CrossServerFightPrepare
 				break;
 			case "final02":
 			case "final01":
+			case "end":
 				_root.MVCManagerInc.add_control_json(_root.MVCConfig["PKOver"]);
 				break;
 			default:

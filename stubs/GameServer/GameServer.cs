@@ -16,7 +16,7 @@ using System.Threading.Tasks;
 public class GameServer
 {
 	// Error codes (rows of sg_code): wrong signature, refused (session, area, role, request code), nickname empty, nickname taken, wrong invite code.
-	public const int BadSign = 10029, Refused = 10030, NickEmpty = 10031, NickTaken = 10032, BadInvite = 10070;
+	public const int BadSign = 10029, Refused = 10030, NickEmpty = 10031, NickTaken = 10032, BadInvite = 10076;
 
 	public int HttpPort { get; set; } = 8480;
 	public int SocketPort { get; set; } = 8481;

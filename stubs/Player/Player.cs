@@ -58,6 +58,17 @@ public class Player
 			v.PlusTypeAndValues = Grow(v.PlusTypeAndValues, 12, "PlusTypeAndValues");
 			for (int i = 0; i < 8; i++) v.Positions[i].name = i.ToString();
 		};
+		// The PK bracket of a group: eight players, two semifinalists and the group's winner.
+		Engine.Prefabs["V_PKDetail"] = go =>
+		{
+			V_PKDetail v = go.GetComponent<V_PKDetail>();
+			v.PlayersName = Grow(v.PlayersName, 11, "PlayersName");
+			v.PlayersHead = Grow(v.PlayersHead, 11, "PlayersHead");
+		};
+		// The famous generals' list: fifteen rows of backgrounds.
+		Engine.Prefabs["V_GeneralList"] = go => { V_GeneralList v = go.GetComponent<V_GeneralList>(); v.Bgs = Grow(v.Bgs, 15, "Bgs"); };
+		// A single-recharge row: its reward button's collider.
+		Engine.Prefabs["V_SingleRechargeItem"] = go => { V_SingleRechargeItem v = go.GetComponent<V_SingleRechargeItem>(); v.RewardBtnCollider = v.RewardBtn.GetComponent<BoxCollider>(); };
 	}
 
 	// The first n of a prefab's widget array; the rest were never in the prefab.
@@ -138,9 +149,17 @@ public class Player
 
 	static bool Clickable(Transform t)
 	{
+		if (Off(t)) return false;
 		foreach (MVCEventTrigger c in t.GetComponents<MVCEventTrigger>()) if (c.onClick.Count > 0) return true;
 		foreach (UIButton c in t.GetComponents<UIButton>()) if (c.onClick.Count > 0) return true;
 		return Own<UIToggle>(t) != null;
+	}
+
+	// NGUI hits an object through its collider: one that is switched off takes no click.
+	static bool Off(Transform t)
+	{
+		Collider c = Own<Collider>(t);
+		return c != null && !c.enabled;
 	}
 
 	// A name, with #n for the n-th active sibling of the same name.
@@ -174,6 +193,7 @@ public class Player
 	{
 		GameObject go = Find(path);
 		if (go == null) throw new ArgumentException("nothing at " + path);
+		if (Off(go.transform)) throw new ArgumentException(path + " takes no click");
 		go.SendMessage("OnClick", null, SendMessageOptions.DontRequireReceiver);
 	}
 

@@ -13,7 +13,9 @@ public class BattleTests
 	{
 		Session s = new Session().LogIn();
 		s.Click("V_GameMenu/DuplicateBtn");
+		s.Shows("V_Duplicate/ScrollviewList/0/BgClick");
 		s.Click("V_Duplicate/ScrollviewList/0/BgClick");
+		s.Shows("V_CopyPoint/PointParent/point" + point + "/IconBtn");
 		s.Click("V_CopyPoint/PointParent/point" + point + "/IconBtn");
 		s.Player.Click("V_CopyPoint/TipsPanel/PointDiffObj(Clone)/Fight[0]");
 		return s;

@@ -70,7 +70,7 @@ public class PopupTests
 		using (Session s = new Session())
 		{
 			s.Server.Answers["http/user_init"] = "{\"dataversion\":1,\"maintenance\":\"\",\"update\":\"http://example.com/game.apk\"}";
-			s.Shows("V_CommonTipsPanel/Tips \"" + s.Core.getLanguageByCode(10030) + "\"");
+			s.Shows("V_CommonTipsPanel/Tips \"" + s.Core.getLanguageByCode(10077) + "\"");
 			s.Click("V_CommonTipsPanel/ConfirmBtn");
 			Assert.Equal("http://example.com/game.apk", Application.openedURL);
 			Application.isQuitting = false;

@@ -84,7 +84,7 @@ public class StartTests
 			Assert.Contains(s.Core.getLanguageByCode(10269), s.Screen);
 			s.Player.Find("V_InviteCode/InputCode").GetComponent<UIInput>().value = "XYZ";
 			s.Click("V_InviteCode/ConfirmBtn");
-			s.Until(() => s.Screen.Contains(s.Core.getLanguageByCode(10070)), "the wrong-code tip");
+			s.Until(() => s.Screen.Contains(s.Core.getLanguageByCode(10076)), "the wrong-code tip");
 			s.Player.Find("V_InviteCode/InputCode").GetComponent<UIInput>().value = "ABC";
 			s.Click("V_InviteCode/ConfirmBtn");
 			s.Shows("S1 Luoyang");

@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections.Generic;
 using SimpleJSON;
 
-//累计登录奖励(精彩活动 13): 38-13 type 1 取列表, type 2 领取
+//累计登录奖励(精彩活动 13): 38-14 type 1 取列表, type 2 领取
 public class M_TotalLoginReward : ModelBase {
 	public V_TotalLoginReward Viewer;
 	public C_TotalLoginReward Controler;
@@ -11,17 +11,17 @@ public class M_TotalLoginReward : ModelBase {
 	private List<C_TotalLoginRewardItem> itemList = new List<C_TotalLoginRewardItem>();
 
 	public void init(){
-		EventCenter.instance().asyn_add(this,"Php_38_13");
+		EventCenter.instance().asyn_add(this,"Php_38_14");
 		send_server(1, string.Empty);
 	}
 
 	public void Destroy(){
-		EventCenter.instance().remove(this,"Php_38_13");
+		EventCenter.instance().remove(this,"Php_38_14");
 	}
 
 	private void send_server(int type, string id){
 		JSONNode jsonData = new JSONClass();
-		jsonData["code"] = "38-13";
+		jsonData["code"] = "38-14";
 		jsonData["data"] = new JSONClass();
 		jsonData["data"]["type"].AsInt = type;
 		if(id != string.Empty){
@@ -35,7 +35,7 @@ public class M_TotalLoginReward : ModelBase {
 		send_server(2, id);
 	}
 
-	public void Php_38_13(EventData e){
+	public void Php_38_14(EventData e){
 		JSONNode mcData = (e.Data as JSONNode)["content"];
 		if(mcData["rewards"] != null){
 			show_reward(mcData);

@@ -64,7 +64,7 @@ public class StateMainServerStep1 : StateBase
 			C_CommonTipsPanel _ctrl = new C_CommonTipsPanel();
 			_root.MVCManagerInc.add_control("C_CommonTipsPanel", _ctrl);
 			_ctrl.Modeler.setState(M_CommonTipsPanel.PanelType.Upgrade);
-			_ctrl.Modeler.setTips(_root.getLanguageByCode(10030));
+			_ctrl.Modeler.setTips(_root.getLanguageByCode(10077));
 			_ctrl.Modeler.setUrl(_content["update"].Value);
 		}
 		else if (_content["maintenance"].Value != string.Empty)

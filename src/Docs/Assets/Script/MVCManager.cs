@@ -13,15 +13,15 @@ public class MVCManager
 	Dictionary<string, ControlBase> _controls = new Dictionary<string, ControlBase>();
 	List<ControlBase> _unuse = new List<ControlBase>();
 
-	// Registers ctrl under name and builds it; without ctrl, shows the one already there.
+	// Registers ctrl under name and builds it; a control already open under that name is shown instead.
 	public void add_control(string name, ControlBase ctrl = null)
 	{
-		if (ctrl == null)
+		if (_controls.ContainsKey(name))
 		{
-			if (_controls.ContainsKey(name)) _controls[name].show();
+			_controls[name].show();
 			return;
 		}
-		del_control(name);
+		if (ctrl == null) return;
 		_controls[name] = ctrl;
 		ctrl.Build();
 	}

@@ -76,6 +76,7 @@ public class M_Battle : ModelBase
 		LastOwnCardName = string.Empty;
 
 		C_FightTop top = new C_FightTop();
+		_root.MVCManagerInc.del_control("C_FightTop");
 		_root.MVCManagerInc.add_control("C_FightTop", top);
 		TopBanner = top.Modeler;
 

@@ -33,6 +33,7 @@ public class SignupItem : MonoBehaviour
 		copper = _copper;
 		indexPlayerLevel = _playerLevel;
 
+		if(mark++ == 0)
 		SignupBtn.onClick.Add(new EventDelegate(this,"onclick", new EventData(this, null)));
 
 		if(id == 0)

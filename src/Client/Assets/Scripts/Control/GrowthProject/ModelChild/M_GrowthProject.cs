@@ -216,7 +216,7 @@ public class M_GrowthProject : ModelBase {
 	private void showBuyConfirmPanel()
 	{
 		Transform RechargeTip = Object.Instantiate(Viewer.TipPanel) as Transform;
-		RechargeTip.parent = transform.parent;
+		RechargeTip.parent = SceneConfig.instance().NGUIRoot;
 		RechargeTip.localPosition = Vector3.zero;
 		RechargeTip.localScale = Vector3.one;
 		TipPanel tip = RechargeTip.GetComponent<TipPanel>();
