@@ -143,8 +143,8 @@ INSERT INTO sg_code VALUES
 (10042,'Unlocks at level 55.'),
 (10043,'Stamina restored.'),
 (10044,'You received $N$ x$X$.'),
-(10045,'Exchange'),
-(10046,'Buy'),
+(10045,'Exchanges left today: $X$'),
+(10046,'Exchanges left: $X$'),
 (10047,'Requires level $X$.'),
 (10048,'Owned: $X$'),
 (10049,'This star soul lights no constellation. Use it anyway?'),
@@ -170,7 +170,7 @@ INSERT INTO sg_code VALUES
 (10069,' times'),
 (10070,'Use up to '),
 (10071,'This feature is not open yet.'),
-(10072,'Not enough gold.'),
+(10072,'Revived.'),
 (10073,'Next boss: '),
 (10074,' appears at '),
 (10075,'20:00'),
@@ -456,7 +456,7 @@ INSERT INTO sg_code VALUES
 (10385,'?'),
 (10386,'Preliminaries'),
 (10387,'Finals'),
-(10388,'Champion'),
+(10388,'Results are coming...'),
 (10389,'Final'),
 (10390,'Semifinal'),
 (10391,'Quarterfinal'),
@@ -532,24 +532,24 @@ INSERT INTO sg_code VALUES
 (10486,'Not enough points.'),
 (10487,'Bought.'),
 (10488,'Not enough resources.'),
-(10492,'Free in: '),
-(10493,'You are under truce; robbing ends it. Continue?'),
-(10494,'Easy'),
-(10495,'Normal'),
-(10496,'Normal'),
-(10497,'Hard'),
+(10492,'Truce ends in: '),
+(10493,'Truce started: no one can rob you.'),
+(10494,'High chance'),
+(10495,'Good chance'),
+(10496,'Fair chance'),
+(10497,'Low chance'),
 (10498,'Floor $X$ reward'),
 (10499,'Free resets: '),
 (10500,'$X$ floors to the top'),
 (10501,'Reset the tower for '),
-(10502,'No resets left.'),
+(10502,'Reset the tower to floor 1?'),
 (10503,'Buy a mystery try?'),
 (10504,'VIP '),
 (10505,' can buy '),
 (10506,'Buy a challenge for '),
 (10507,' gold?'),
 (10508,'Tower reset.'),
-(10509,'Sweep started.'),
+(10509,'Mystery try bought.'),
 (10510,'Sweep stopped.'),
 (10511,'Win the battle'),
 (10512,'Win within '),
@@ -566,8 +566,8 @@ INSERT INTO sg_code VALUES
 (10536,'Not open yet.'),
 (10537,'Soul'),
 (10538,'Equipment'),
-(10539,'Sweep needs level 30 or VIP 2.'),
-(10540,'Not enough stamina.'),
+(10539,'Reset today''s tries for $X$ gold?'),
+(10540,'Sweep needs level 30 or VIP 2.'),
 (10541,'Max'),
 (10543,'Lock'),
 (10544,'Unlock'),
@@ -632,7 +632,7 @@ INSERT INTO sg_code VALUES
 (10610,'{0} finished off {1} with {2} damage'),
 (10611,'No last hit yet'),
 (10612,'Last hit: {0}'),
-(10613,'Boss'),
+(10613,'Top three: '),
 (10614,'No last hit yet'),
 (10615,'Last hit: '),
 (10616,'Max '),
@@ -671,14 +671,14 @@ INSERT INTO sg_code VALUES
 (10807,'Shu'),
 (10808,'Leave the camp battle?'),
 (10809,'The camp battle is over.'),
-(10901,'Cross-server Battle'),
+(10901,'Contest over'),
 (10906,'Power: '),
 (11025,'Reach level $x1$ to get $x2$ gold'),
 (11026,'Not reached'),
 (11028,'Updated at $X$'),
 (11029,'not ranked'),
 (11030,'My rank: '),
-(11031,'Not enough endurance.'),
+(11031,'Rob x10 unlocks at level 38 or VIP 3.'),
 (11032,'Friend'),
 (11033,':'),
 (11034,'Remove{0}'),
@@ -961,3 +961,61 @@ INSERT INTO sg_item VALUES
 (410019,'Zhao Yun Elite Card',7,0,5,5,0,'head_62','head_62','Recruits Zhao Yun at once.','',0,0,0,0,62,1,0,'','',0,0);
 INSERT INTO sg_code VALUES (10076,'Wrong invite code.');
 INSERT INTO sg_code VALUES (10077,'A newer version of the game is available.');
+-- treasure rob (issue 17)
+INSERT INTO sg_item VALUES
+(501301,'Shadow Steed',11,1,3,3,0,'treasure_501301','treasure_501301','A treasure forged from 3 pieces.','1|100|1000',0,0,0,601,0,0,0,'','',300,0),
+(5013011,'Shadow Steed Mane',12,1,3,3,0,'piece_5013011','piece_5013011','A piece of the Shadow Steed. Rob it from other lords.','',0,0,0,0,501301,1,0,'','',10,0),
+(5013012,'Shadow Steed Saddle',12,1,3,3,0,'piece_5013012','piece_5013012','A piece of the Shadow Steed. Rob it from other lords.','',0,0,0,0,501301,1,0,'','',10,0),
+(5013013,'Shadow Steed Hoof',12,1,3,3,0,'piece_5013013','piece_5013013','A piece of the Shadow Steed. Rob it from other lords.','',0,0,0,0,501301,1,0,'','',10,0),
+(501302,'Dilu',11,1,4,4,0,'treasure_501302','treasure_501302','A treasure forged from 2 pieces.','1|100|1000',0,0,0,601,0,0,0,'','',300,0),
+(5013021,'Dilu Mane',12,1,4,4,0,'piece_5013021','piece_5013021','A piece of the Dilu. Rob it from other lords.','',0,0,0,0,501302,1,0,'','',10,0),
+(5013022,'Dilu Saddle',12,1,4,4,0,'piece_5013022','piece_5013022','A piece of the Dilu. Rob it from other lords.','',0,0,0,0,501302,1,0,'','',10,0),
+(502301,'Art of War',11,2,3,3,0,'treasure_502301','treasure_502301','A treasure forged from 2 pieces.','1|100|1000',0,0,0,601,0,0,0,'','',300,0),
+(5023011,'Art of War Volume I',12,2,3,3,0,'piece_5023011','piece_5023011','A piece of the Art of War. Rob it from other lords.','',0,0,0,0,502301,1,0,'','',10,0),
+(5023012,'Art of War Volume II',12,2,3,3,0,'piece_5023012','piece_5023012','A piece of the Art of War. Rob it from other lords.','',0,0,0,0,502301,1,0,'','',10,0),
+(502302,'Book of Changes',11,2,4,4,0,'treasure_502302','treasure_502302','A treasure forged from 2 pieces.','1|100|1000',0,0,0,601,0,0,0,'','',300,0),
+(5023021,'Book of Changes Volume I',12,2,4,4,0,'piece_5023021','piece_5023021','A piece of the Book of Changes. Rob it from other lords.','',0,0,0,0,502302,1,0,'','',10,0),
+(5023022,'Book of Changes Volume II',12,2,4,4,0,'piece_5023022','piece_5023022','A piece of the Book of Changes. Rob it from other lords.','',0,0,0,0,502302,1,0,'','',10,0),
+(60005,'Truce Token',3,0,3,3,0,'item_60005','item_60005','Starts a truce: no one can rob you for a while.','',0,0,0,0,0,0,0,'','',0,0);
+INSERT INTO sg_treasure VALUES
+(501301,'5013011,5013012,5013013','',0,'','','',''),
+(501302,'5013021,5013022','',0,'','','',''),
+(502301,'5023011,5023012','',0,'','','',''),
+(502302,'5023021,5023022','',0,'','','','');
+INSERT INTO sg_code VALUES (1032,'Not enough pieces to combine.');
+-- copies, trial tower, world boss (issue 18)
+INSERT INTO sg_copy VALUES
+(2,0,2,'Hulao Pass',9,'3,6,9','1|0|800','1|0|1500','1|0|3000','copy_2','head_4','copybg_2',1003),
+(3,2,3,'Luoyang Ablaze',9,'3,6,9','1|0|1000','1|0|2000','1|0|4000','copy_3','head_3','copybg_3',0);
+INSERT INTO sg_talk VALUES
+('t1004',1003,0,0,999,0,'[HERO]','Hulao Pass at last. Lu Bu guards the gate.'),
+('t1005',1003,1,1,0,2,'Lu Bu','None shall pass!');
+INSERT INTO sg_elitecopy VALUES
+(1,0,1,1,'Tiger Trap Pass','elite_1','head_3',2001),
+(2,1,1,2,'Hulao Gate','elite_2','head_4',2002);
+INSERT INTO sg_point VALUES
+(2001,0,'Tiger Trap Pass','head_3',10,0,300,0,0,20,0,0,1,0,0,'5202|1,7004|1','',''),
+(2002,0,'Hulao Gate','head_4',10,0,400,0,0,30,0,0,1,0,0,'5201|1','','');
+INSERT INTO sg_activitycopy VALUES
+(300001,3,'Money Tree','Strike the tree for copper.','activity_1'),
+(300002,2,'EXP Trial','Beat the trial for EXP.','activity_2'),
+(300003,1,'Soul Hunt','Hunt for hero souls.','activity_3');
+INSERT INTO sg_tower VALUES
+(1,'Bandit Gate','head_3',0,'',100,5,''),
+(2,'Archer Tower','head_4',0,'1|5',120,6,''),
+(3,'Iron Hall','head_61',0,'2|5000',140,7,''),
+(4,'Wolf Den','head_3',0,'4|3',160,8,''),
+(5,'Dragon Throne','head_2',1,'',300,20,'1|0|1000,3|1001|2'),
+(6,'Cloud Stair','head_4',0,'1|8',200,10,''),
+(7,'Thunder Peak','head_61',0,'',220,11,''),
+(8,'Sky Bridge','head_3',0,'',240,12,''),
+(9,'Star Hall','head_4',0,'',260,13,''),
+(10,'Heaven Gate','head_2',1,'',500,40,'1|0|2000,3|1002|1');
+INSERT INTO sg_army VALUES
+(4101,'Tower Phantom',0,'0','','0');
+-- arena, contest, camp battle, mine war (issue 14)
+INSERT INTO sg_flying VALUES
+(1,'Copper Mine',1,'100,7200,0,900001,3'),
+(2,'Silver Mine',2,'150,7200,0,900002,3'),
+(50005,'Gold Vein',3,'300,14400,0,900003,0');
+INSERT INTO sg_code VALUES (11036,'NPC lineups cannot be viewed.');

@@ -54,7 +54,8 @@ public class UIInput : MonoBehaviour
 
 public class UIPopupList : MonoBehaviour
 {
-	string mValue;
+	string mValue = "";
+	GameObject mList;
 	public List<string> items = new List<string>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -66,6 +67,22 @@ public class UIPopupList : MonoBehaviour
 
 	public void Clear() { items.Clear(); }
 	public void AddItem(string text) { items.Add(text); }
+
+	// A click opens the list as NGUI does: a label per item; a click on one chooses it and closes the list.
+	void OnClick()
+	{
+		if (mList != null) return;
+		mList = new GameObject("Drop-down List");
+		mList.transform.SetParent(transform, false);
+		foreach (string item in items)
+		{
+			GameObject go = new GameObject("Label");
+			go.transform.SetParent(mList.transform, false);
+			go.AddComponent<UILabel>().text = item;
+			string v = item;
+			go.AddComponent<UIButton>().onClick.Add(new EventDelegate(() => { Destroy(mList); value = v; }));
+		}
+	}
 }
 
 public class UIProgressBar : MonoBehaviour

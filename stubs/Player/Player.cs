@@ -65,10 +65,25 @@ public class Player
 			v.PlayersName = Grow(v.PlayersName, 11, "PlayersName");
 			v.PlayersHead = Grow(v.PlayersHead, 11, "PlayersHead");
 		};
+		// The cross-server bracket of a group: the same eleven players.
+		Engine.Prefabs["V_CrossServerFight"] = go =>
+		{
+			V_CrossServerFight v = go.GetComponent<V_CrossServerFight>();
+			v.PlayersName = Grow(v.PlayersName, 11, "PlayersName");
+			v.PlayersLevel = Grow(v.PlayersLevel, 11, "PlayersLevel");
+			v.PlayersHead = Grow(v.PlayersHead, 11, "PlayersHead");
+		};
 		// The famous generals' list: fifteen rows of backgrounds.
 		Engine.Prefabs["V_GeneralList"] = go => { V_GeneralList v = go.GetComponent<V_GeneralList>(); v.Bgs = Grow(v.Bgs, 15, "Bgs"); };
 		// A single-recharge row: its reward button's collider.
 		Engine.Prefabs["V_SingleRechargeItem"] = go => { V_SingleRechargeItem v = go.GetComponent<V_SingleRechargeItem>(); v.RewardBtnCollider = v.RewardBtn.GetComponent<BoxCollider>(); };
+		// The treasure hall: two tabs (horses, books); its content grid centres the treasure pages.
+		Engine.Prefabs["V_Treasure"] = go =>
+		{
+			V_Treasure v = go.GetComponent<V_Treasure>();
+			v.TabBtns = Keep(v.TabBtns, 2); v.TabLabels = Keep(v.TabLabels, 2); v.TabSprites = Keep(v.TabSprites, 2);
+			v.CenterOnChild = v.ContentGrid.gameObject.AddComponent<UICenterOnChild>();
+		};
 	}
 
 	// The first n of a prefab's widget array; the rest were never in the prefab.

@@ -6,11 +6,17 @@ using Xunit;
 // single recharge, cumulative login, VIP welfare, weekend shop, welfare, limited lottery.
 public class EventsBTests
 {
-	// The events hub with one event listed: it opens by itself.
-	static Session Event(string id, Session s = null)
+	static Session Home(Session s = null)
 	{
 		s = (s ?? new Session()).LogIn();
 		s.Click("V_Announce/EntergameBtn");
+		return s;
+	}
+
+	// The events hub with one event listed: it opens by itself.
+	static Session Event(string id, Session s = null)
+	{
+		s = Home(s);
 		s.Server.Answers["php/38-1"] = "[{\"id\":\"" + id + "\",\"status\":\"true\",\"openlevel\":\"1\"}]";
 		s.Click("V_MainScene/WonderfulActivityBtn");
 		return s;
@@ -284,13 +290,6 @@ public class EventsBTests
 		}
 	}
 
-	static Session Home(Session s = null)
-	{
-		s = (s ?? new Session()).LogIn();
-		s.Click("V_Announce/EntergameBtn");
-		return s;
-	}
-
 	[Fact]
 	public void Limited_lottery_spins_for_free_and_cannot_be_left_while_spinning()
 	{
@@ -302,13 +301,14 @@ public class EventsBTests
 			Assert.Contains(v + "CostGold \"20 gold\"", s.Screen);
 			Assert.Contains(v + "6/Name \"[00c8ff]Bronze Chest\"", s.Screen);
 			Assert.Contains(v + "RewardInfo \"Zhongda won [00c8ff]Advance Stone\"", s.Screen);
+			Assert.Contains("\\n[0095FF]2 [-][ff00ff]Kongming scored [FFF40C]30", s.Screen);
 			s.Click(v + "RunOneBtn");
 			s.Click(v + "CloseBtn");
 			s.Shows("\"You cannot leave while cards are flipping.\"");
 			s.Shows(v + "RewardMC(Clone)/Grid/icon/Name \"[ff00ff]Green Dragon Blade\"");
 			Assert.Contains(v + "Scores \"My points: 40\"", s.Screen);
 			Assert.Contains(v + "FreeTimes \"Next free: 00:59:", s.Screen);
-			Assert.Contains("\\n[0095FF]2 [-][ff00ff]Kongming scored [FFF40C]30", s.Screen);
+			Assert.Contains(v + "RewardInfo \"Kongming won [ff00ff]Green Dragon Blade\\n", s.Screen);
 			s.Click(v + "RewardMC(Clone)/ConfirmBtn");
 			s.Click(v + "CloseBtn");
 			s.Shows("V_MainScene/LimitLottery");

@@ -34,7 +34,7 @@ public class M_headItem : ModelBase{
 	}
 
 	public void on_iconBtn_click(EventData e){
-
+		_root.MVCManagerInc.add_control("C_BattleProxy", new C_BattleProxy());
 		JSONNode json_parameter = new JSONClass();
 		json_parameter["code"] = "29-4";
 		json_parameter["round"].AsInt = 1;

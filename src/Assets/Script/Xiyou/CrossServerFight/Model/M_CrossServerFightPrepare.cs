@@ -84,7 +84,10 @@ public class M_CrossServerFightPrepare : ModelBase
 
 	protected virtual void RequestInfo()
 	{
-		send("47-1");
+		JSONNode json = new JSONClass();
+		json["code"] = "47-1";
+		json["data"] = string.Empty;
+		_root.NetProxyInc.send_to_socket_php(json, true);
 	}
 
 	private void send(string code)
@@ -136,10 +139,10 @@ public class M_CrossServerFightPrepare : ModelBase
 		RequestInfo();
 	}
 
-	//刷新返回与 47-1 相同
+	//刷新后重新取信息
 	public void Php_47_3(EventData e)
 	{
-		Php_47_1(e);
+		RequestInfo();
 	}
 
 	public void on_backBtn_click(EventData e)

@@ -460,7 +460,7 @@ public class M_BossFight : ModelBase
 						FightStage = "finished";
 						JSONArray LastBlood = bossinfo ["lastfight"] as JSONArray;
 						if (LastBlood [1] != null && LastBlood [1] != string.Empty) {
-								Viewer.FinishName.text = string.Format (_root.getLanguageByCode (10612), LastBlood [1]);
+								Viewer.FinishName.text = string.Format (_root.getLanguageByCode (10612), (string)LastBlood [1]);
 						} else {
 								Viewer.FinishName.text = _root.getLanguageByCode (10611);
 						}
