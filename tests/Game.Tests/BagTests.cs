@@ -318,4 +318,17 @@ public class BagTests
 			Assert.DoesNotContain("V_EquipWash", s.Screen);
 		}
 	}
+
+	[Fact]
+	public void Sell_list_puts_the_most_stars_first()
+	{
+		using (Session s = new Session().LogIn())
+		{
+			s.Click("V_MainScene/EquipBagBtn");
+			s.Click("V_EquipBag/SellBtn");
+			s.Shows("V_GoodsSell/ScrollGrid/1/Stars");
+			Assert.Contains("V_GoodsSell/ScrollGrid/0/Stars \"3\"", s.Screen);
+			Assert.Contains("V_GoodsSell/ScrollGrid/1/Stars \"2\"", s.Screen);
+		}
+	}
 }
