@@ -14,7 +14,7 @@ public class UIRect : MonoBehaviour
 
 public class UIWidget : UIRect
 {
-	public enum Pivot { TopLeft, Top, TopRight, Left, Center, Right, BottomLeft, Bottom, BottomRight }
+	public enum Pivot { Left, Center, Right }
 
 	public Color color = Color.white;
 	public int width = 100, height = 100, depth;
@@ -27,7 +27,7 @@ public class UIWidget : UIRect
 
 public class UILabel : UIWidget
 {
-	public enum Effect { None, Shadow, Outline, Outline8 }
+	public enum Effect { None }
 
 	public string text = "";
 	public int fontSize = 16, spacingY;
@@ -53,5 +53,5 @@ public class UIAtlas : MonoBehaviour { }
 
 public static class NGUIText
 {
-	public enum Alignment { Automatic, Left, Center, Right, Justified }
+	public enum Alignment { Automatic, Right }
 }

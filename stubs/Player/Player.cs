@@ -1,7 +1,6 @@
 // Stand-in for the Unity player: builds the main scene's objects, runs frames, and takes commands (show, click, type, wait, open, quit).
 using System;
 using System.Collections.Generic;
-using System.IO;
 using System.Text;
 using UnityEngine;
 

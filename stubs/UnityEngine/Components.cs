@@ -3,10 +3,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-	public class Texture : Object
-	{
-		public int width, height;
-	}
+	public class Texture : Object { }
 	public class Texture2D : Texture { }
 	public class Sprite : Object { }
 	public class AudioClip : Object { }
@@ -47,13 +44,6 @@ namespace UnityEngine
 	{
 		public Keyframe[] keys;
 		public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-		public float Evaluate(float t)
-		{
-			if (keys.Length == 0) return t;
-			for (int i = 1; i < keys.Length; i++)
-				if (t <= keys[i].time) return Mathf.Lerp(keys[i - 1].value, keys[i].value, (t - keys[i - 1].time) / (keys[i].time - keys[i - 1].time));
-			return keys[keys.Length - 1].value;
-		}
 	}
 
 	public class AudioSource : Behaviour
@@ -64,7 +54,6 @@ namespace UnityEngine
 		public bool isPlaying { get; private set; }
 		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { }
 	}
 
 	public class AnimationClip : Object
@@ -76,10 +65,8 @@ namespace UnityEngine
 	{
 		public AnimationClip clip = new AnimationClip();
 		public string playing;
-		public bool isPlaying { get { return playing != null; } }
 		public bool Play() { return Play("default"); }
 		public bool Play(string name) { playing = name; return true; }
-		public void Stop() { playing = null; }
 	}
 
 	public class Animator : Behaviour
@@ -89,9 +76,5 @@ namespace UnityEngine
 		public float speed = 1;
 		public void Play(string name) { state = name; }
 		public void Rebind() { state = null; parameters.Clear(); }
-		public void SetTrigger(string name) { parameters[name] = true; }
-		public void SetBool(string name, bool v) { parameters[name] = v; }
-		public void SetInteger(string name, int v) { parameters[name] = v; }
-		public void SetFloat(string name, float v) { parameters[name] = v; }
 	}
 }

@@ -12,13 +12,9 @@ namespace UnityEngine
 		internal static readonly List<Routine> Routines = new List<Routine>();
 		internal static readonly List<Invocation> Invocations = new List<Invocation>();
 		internal static readonly List<Object> DestroyQueue = new List<Object>();
-		static readonly Queue<Action> pending = new Queue<Action>();
 		public static int FrameCount { get; private set; }
 		// Values a prefab holds that no code sets, by the name of the placeholder made for it (the player fills this).
 		public static readonly Dictionary<string, Action<GameObject>> Prefabs = new Dictionary<string, Action<GameObject>>();
-
-		// Another thread hands work to the frame thread (socket, console).
-		public static void Post(Action a) { lock (pending) pending.Enqueue(a); }
 
 		// Advances the clock and runs one frame.
 		public static void Frame(float seconds)
@@ -27,12 +23,6 @@ namespace UnityEngine
 			Time.time += Time.deltaTime;
 			Time.realtimeSinceStartup += seconds;
 			FrameCount++;
-			while (true)
-			{
-				Action a;
-				lock (pending) { if (pending.Count == 0) break; a = pending.Dequeue(); }
-				Safe(a);
-			}
 			List<MonoBehaviour> live = Behaviours();
 			foreach (MonoBehaviour b in live)
 				if (b.Live && !b.started) { b.started = true; b.Call("Start"); }
@@ -56,7 +46,6 @@ namespace UnityEngine
 			Routines.Clear();
 			Invocations.Clear();
 			DestroyQueue.Clear();
-			lock (pending) pending.Clear();
 			Time.time = 0; Time.deltaTime = 0; Time.realtimeSinceStartup = 0; Time.timeScale = 1;
 			FrameCount = 0;
 		}

@@ -1,6 +1,5 @@
 // Stand-in for UnityEngine.GameObject: components, activation, messages, Find, and the placeholders that stand in for prefabs.
 using System;
-using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 
@@ -18,7 +17,6 @@ namespace UnityEngine
 		public string tag = "Untagged";
 		public int layer;
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)
 		{
 			this.name = name;
@@ -101,17 +99,7 @@ namespace UnityEngine
 		public Component GetComponent(string className) { return GetComponent(Engine.FindType(className)); }
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
-		public Component[] GetComponents(Type t) { return components.FindAll(c => t.IsInstanceOfType(c)).ToArray(); }
 		public T[] GetComponents<T>() { return components.FindAll(c => c is T).ConvertAll(c => (T)(object)c).ToArray(); }
-
-		public Component GetComponentInChildren(Type t)
-		{
-			foreach (GameObject go in Tree())
-				foreach (Component c in go.components)
-					if (t.IsInstanceOfType(c)) return c;
-			return placeholder ? AddComponent(t) : null;
-		}
-		public T GetComponentInChildren<T>() { return (T)(object)GetComponentInChildren(typeof(T)); }
 
 		public Component[] GetComponentsInChildren(Type t, bool includeInactive)
 		{
@@ -124,13 +112,6 @@ namespace UnityEngine
 		{
 			return Array.ConvertAll(GetComponentsInChildren(typeof(T), includeInactive), c => (T)(object)c);
 		}
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = transform; t != null; t = t.parent)
-				foreach (Component c in t.gameObject.components)
-					if (c is T) return (T)(object)c;
-			return default(T);
-		}
 
 		List<GameObject> All(bool includeInactive)
 		{
@@ -140,10 +121,6 @@ namespace UnityEngine
 					if (includeInactive || c.gameObject.activeSelf) list.Add(c.gameObject);
 			return list;
 		}
-
-		public void SendMessage(string method) { SendMessage(method, null, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, object value) { SendMessage(method, value, SendMessageOptions.RequireReceiver); }
-		public void SendMessage(string method, SendMessageOptions options) { SendMessage(method, null, options); }
 
 		// Calls the named method (any access, one parameter or none) on every component; inactive objects get nothing.
 		public void SendMessage(string method, object value, SendMessageOptions options)
@@ -177,11 +154,6 @@ namespace UnityEngine
 			return none;
 		}
 
-		public void BroadcastMessage(string method, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (GameObject go in Tree()) go.SendMessage(method, value, SendMessageOptions.DontRequireReceiver);
-		}
-
 		public static GameObject Find(string name)
 		{
 			if (name.Contains("/"))
@@ -193,7 +165,6 @@ namespace UnityEngine
 			}
 			return Engine.Objects.Find(g => !g.destroyed && g.name == name && g.activeInHierarchy);
 		}
-		public static GameObject FindWithTag(string tag) { return Engine.Objects.Find(g => !g.destroyed && g.tag == tag && g.activeInHierarchy); }
 
 		internal void Kill()
 		{

@@ -24,7 +24,6 @@ namespace UnityEngine
 		public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && destroyed; }
 		public override int GetHashCode() { return base.GetHashCode(); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
-		public int GetInstanceID() { return base.GetHashCode(); }
 
 		public static void Destroy(Object o) { Destroy(o, 0); }
 		public static void Destroy(Object o, float t)
@@ -55,17 +54,8 @@ namespace UnityEngine
 			}
 			return original == null ? null : (Object)original.MemberwiseClone();
 		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			Object o = Instantiate(original);
-			Transform t = o is GameObject ? ((GameObject)o).transform : ((Component)o).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return o;
-		}
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
 
-		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 		public static Object FindObjectOfType(Type type)
 		{
 			foreach (GameObject go in Engine.Objects)
@@ -81,30 +71,16 @@ namespace UnityEngine
 		public GameObject gameObject { get; internal set; }
 		public Transform transform { get { return gameObject.transform; } }
 		public override string name { get { return gameObject.name; } set { gameObject.name = value; } }
-		public string tag { get { return gameObject.tag; } set { gameObject.tag = value; } }
 		public bool active { get { return gameObject.active; } set { gameObject.active = value; } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
 		public AudioSource audio { get { return GetComponent<AudioSource>(); } }
 		public Renderer renderer { get { return GetComponent<Renderer>(); } }
-		public Camera camera { get { return GetComponent<Camera>(); } }
 
-		public Component GetComponent(Type t) { return gameObject.GetComponent(t); }
 		public Component GetComponent(string t) { return gameObject.GetComponent(t); }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
-		public Component[] GetComponents(Type t) { return gameObject.GetComponents(t); }
 		public T[] GetComponents<T>() { return gameObject.GetComponents<T>(); }
-		public Component GetComponentInChildren(Type t) { return gameObject.GetComponentInChildren(t); }
-		public T GetComponentInChildren<T>() { return gameObject.GetComponentInChildren<T>(); }
-		public T[] GetComponentsInChildren<T>() { return gameObject.GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return gameObject.GetComponentsInChildren<T>(includeInactive); }
-		public Component[] GetComponentsInChildren(Type t) { return gameObject.GetComponentsInChildren(t, false); }
-		public Component[] GetComponentsInChildren(Type t, bool includeInactive) { return gameObject.GetComponentsInChildren(t, includeInactive); }
-		public T GetComponentInParent<T>() { return gameObject.GetComponentInParent<T>(); }
-		public void SendMessage(string m) { gameObject.SendMessage(m); }
-		public void SendMessage(string m, object v) { gameObject.SendMessage(m, v); }
 		public void SendMessage(string m, object v, SendMessageOptions o) { gameObject.SendMessage(m, v, o); }
-		public void SendMessage(string m, SendMessageOptions o) { gameObject.SendMessage(m, null, o); }
-		public void BroadcastMessage(string m, object v = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) { gameObject.BroadcastMessage(m, v, o); }
 
 		internal virtual void Kill()
 		{
@@ -128,7 +104,6 @@ namespace UnityEngine
 				if (b != null && gameObject != null && gameObject.activeInHierarchy && b.awoken) b.Call(value ? "OnEnable" : "OnDisable");
 			}
 		}
-		public bool isActiveAndEnabled { get { return on && gameObject.activeInHierarchy; } }
 	}
 
 	public class MonoBehaviour : Behaviour
@@ -189,9 +164,6 @@ namespace UnityEngine
 			MethodInfo m = GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			return StartCoroutine((IEnumerator)m.Invoke(this, null));
 		}
-		public void StopCoroutine(Coroutine c) { if (c != null) c.routine.done = true; }
-		public void StopCoroutine(IEnumerator it) { foreach (Routine r in Engine.Routines) if (r.owner == this && r.stack.Contains(it)) r.done = true; }
-		public void StopCoroutine(string method) { foreach (Routine r in Engine.Routines) if (r.owner == this) r.done = true; }
 		public void StopAllCoroutines() { foreach (Routine r in Engine.Routines) if (r.owner == this) r.done = true; }
 
 		public void Invoke(string method, float time) { Engine.Invocations.Add(new Invocation { owner = this, method = method, due = Time.time + time }); }
@@ -201,10 +173,7 @@ namespace UnityEngine
 		}
 		public void CancelInvoke() { Engine.Invocations.RemoveAll(i => i.owner == this); }
 		public void CancelInvoke(string method) { Engine.Invocations.RemoveAll(i => i.owner == this && i.method == method); }
-		public bool IsInvoking() { return Engine.Invocations.Exists(i => i.owner == this); }
 		public bool IsInvoking(string method) { return Engine.Invocations.Exists(i => i.owner == this && i.method == method); }
-
-		public static void print(object o) { Debug.Log(o); }
 	}
 
 	public sealed class Coroutine : YieldInstruction

@@ -29,15 +29,11 @@ namespace UnityEngine
 		// The folder of settings and data shipped with the game, and the folder where it keeps its own files.
 		public static string streamingAssetsPath = Path.Combine(AppContext.BaseDirectory, "StreamingAssets");
 		public static string persistentDataPath = Environment.GetEnvironmentVariable("GAME_DATA_DIR") ?? Path.Combine(AppContext.BaseDirectory, "PersistentData");
-		public static string dataPath = AppContext.BaseDirectory;
-		public static RuntimePlatform platform = RuntimePlatform.Android;
 		public static bool isQuitting;
 		public static string openedURL;
 		public static void Quit() { isQuitting = true; }
 		public static void OpenURL(string url) { openedURL = url; }
 	}
-
-	public enum RuntimePlatform { Android, IPhonePlayer, WindowsEditor, OSXEditor }
 
 	public static class PlayerPrefs
 	{
@@ -67,11 +63,8 @@ namespace UnityEngine
 		public static bool HasKey(string key) { return Values.ContainsKey(key); }
 		public static int GetInt(string key, int def = 0) { string v; return Values.TryGetValue(key, out v) ? int.Parse(v) : def; }
 		public static float GetFloat(string key, float def = 0) { string v; return Values.TryGetValue(key, out v) ? float.Parse(v, System.Globalization.CultureInfo.InvariantCulture) : def; }
-		public static string GetString(string key, string def = "") { string v; return Values.TryGetValue(key, out v) ? v : def; }
 		public static void SetInt(string key, int v) { Values[key] = v.ToString(); }
 		public static void SetFloat(string key, float v) { Values[key] = v.ToString(System.Globalization.CultureInfo.InvariantCulture); }
-		public static void SetString(string key, string v) { Values[key] = v.Replace("\n", " "); }
-		public static void DeleteKey(string key) { Values.Remove(key); }
 		public static void Save()
 		{
 			Directory.CreateDirectory(Application.persistentDataPath);

@@ -12,7 +12,6 @@ public class C_GangEnemyItem : ControlBase
 		name = "GangEnemyItem";
 		BuildModel(typeof(M_GangEnemyItem));
 		Modeler = ModelerGameObj.GetComponent(typeof(M_GangEnemyItem)) as M_GangEnemyItem;
-		Modeler.Controller = this;
 
 		BuildView("V_GangEnemyItem");
 		Transform t = ViewerGameObj.transform;

@@ -4,7 +4,6 @@ using SimpleJSON;
 public class M_GangEnemyItem : ModelBase
 {
 	public V_GangEnemyItem Viewer;
-	public C_GangEnemyItem Controller;
 
 	private string userId;
 
