@@ -72,6 +72,14 @@ public class Player
 			v.PlayersLevel = Grow(v.PlayersLevel, 11, "PlayersLevel");
 			v.PlayersHead = Grow(v.PlayersHead, 11, "PlayersHead");
 		};
+		// The squad: six equipment slots (weapon, armour, helmet, necklace, then horse and book) and eight soul slots.
+		Engine.Prefabs["V_Squad"] = go =>
+		{
+			V_Squad v = go.GetComponent<V_Squad>();
+			v.Equips = Keep(v.Equips, 6);
+			for (int i = 0; i < 6; i++) v.Equips[i].category = i < 4 ? i + 1 : 10 - i;
+			v.Souls = Keep(v.Souls, 8);
+		};
 		// The famous generals' list: fifteen rows of backgrounds.
 		Engine.Prefabs["V_GeneralList"] = go => { V_GeneralList v = go.GetComponent<V_GeneralList>(); v.Bgs = Grow(v.Bgs, 15, "Bgs"); };
 		// A single-recharge row: its reward button's collider.

@@ -47,9 +47,8 @@ public class M_Squad : ModelBase
 		for (int i = 0; i < 6; i++)
 		{
 			Viewer.Equips[i].root = _root;
-			Viewer.Equips[i].category = i < 4 ? i + 1 : 10 - i;
 		}
-		for (int i = 0; i < Viewer.Souls.Length; i++)
+		for (int i = 0; i < 8; i++)
 		{
 			Viewer.Souls[i].root = _root;
 		}
