@@ -18,16 +18,9 @@ public class StateAreaList : StateBase
 
 	public override void http_response(EventData _ED)
 	{
-		JSONNode _res = JSON.Parse(_ED.Data as string);
-		int _code = _res["code"].AsInt;
-		if (_code != 0)
+		JSONNode _res = main_server_response(_ED, step == "register");
+		if ((object)_res == null)
 		{
-			if (step == "register")
-			{
-				SceneConfig.instance().show_systemTips(_root.getLanguageByCode(_code));
-				return;
-			}
-			_root.showLoginError(_code);
 			return;
 		}
 		switch (step)

@@ -1,4 +1,5 @@
 using UnityEngine;
+using SimpleJSON;
 
 public class StateBase : MonoBehaviour
 {
@@ -59,6 +60,26 @@ public class StateBase : MonoBehaviour
 	public virtual void on_wait_second_callback()
 	{
 
+	}
+
+	//主服务器应答；拒绝时表单步骤只提示，其它步骤显示登录错误，返回 null
+	public JSONNode main_server_response(EventData _ED, bool _FormStep)
+	{
+		JSONNode _res = JSON.Parse(_ED.Data as string);
+		int _code = _res["code"].AsInt;
+		if (_code == 0)
+		{
+			return _res;
+		}
+		if (_FormStep)
+		{
+			SceneConfig.instance().show_systemTips(_root.getLanguageByCode(_code));
+		}
+		else
+		{
+			_root.showLoginError(_code);
+		}
+		return null;
 	}
 
 	//主服务器请求

@@ -16,16 +16,9 @@ public class StateMainServerStep1 : StateBase
 
 	public override void http_response(EventData _ED)
 	{
-		JSONNode _res = JSON.Parse(_ED.Data as string);
-		int _code = _res["code"].AsInt;
-		if (_code != 0)
+		JSONNode _res = main_server_response(_ED, step == "beatcode");
+		if ((object)_res == null)
 		{
-			if (step == "beatcode")
-			{
-				SceneConfig.instance().show_systemTips(_root.getLanguageByCode(_code));
-				return;
-			}
-			_root.showLoginError(_code);
 			return;
 		}
 		JSONNode _content = _res["content"];
