@@ -13,7 +13,7 @@ using System.Text.Json.Nodes;
 using System.Threading;
 using System.Threading.Tasks;
 
-public class GameServer
+public partial class GameServer
 {
 	// Error codes (rows of sg_code): wrong signature, refused (session, area, role, request code), nickname empty, nickname taken, wrong invite code.
 	public const int BadSign = 10029, Refused = 10030, NickEmpty = 10031, NickTaken = 10032, BadInvite = 10076;
@@ -205,30 +205,48 @@ public class GameServer
 		var req = Unpack(q < 0 ? null : data.Substring(q + 6), out bool signed);
 		var code = S(req?["code"]) ?? "0-0";
 		var file = Pick(Read("php/" + code), req?["data"] as JsonObject);
+		file = Items(conn.User, code, req?["data"] as JsonObject, file);
 		JsonObject env;
 		if (!signed) env = Error(BadSign);
 		else if (file == null) env = Error(Refused);
 		else if (file is JsonObject f && f.ContainsKey("code")) env = f;
 		else env = Ok(file);
-		if (code == "11-1" && env["content"]?["userinfo"] is JsonObject ui)
+		lock (sync)
 		{
-			lock (sync)
-			{
-				var role = Roles().FirstOrDefault(u => S(u["id"]) == conn.User);
-				if (role != null)
-				{
-					ui["id"] = conn.User;
-					ui["user_id"] = conn.User;
-					ui["nickname"] = S(role["nickname"]);
-					ui["gender"] = S(role["gender"]);
-					if (!Answers.ContainsKey("php/11-1")) ui["level"] = S(role["level"]);
-				}
-			}
-			ui["servertime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+			var role = Roles().FirstOrDefault(u => S(u["id"]) == conn.User);
+			if (role != null && env["content"] is JsonObject content) Level(code, role, content);
 		}
 		var ok = env["code"].ToString() == "0";
 		Log?.Invoke("php " + code + " -> " + env["code"]);
 		Send(conn, "Php_" + code.Replace('-', '_') + (ok ? "" : "_error"), env.ToJsonString(Js));
+	}
+
+	// The role keeps its level: every purse carries it, and a level in a data file only raises it (a level-up that the answer grants).
+	void Level(string code, JsonNode role, JsonObject content)
+	{
+		if (code == "11-1" && content["userinfo"] is JsonObject ui)
+		{
+			ui["id"] = S(role["id"]);
+			ui["user_id"] = S(role["id"]);
+			ui["nickname"] = S(role["nickname"]);
+			ui["gender"] = S(role["gender"]);
+			if (Answers.ContainsKey("php/11-1")) role["level"] = S(ui["level"]);   // a test's own user data sets the level
+			else ui["level"] = S(role["level"]);
+			ui["servertime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
+		}
+		foreach (var purse in Purses(content))
+		{
+			int.TryParse(S(purse["level"]), out int granted);
+			role["level"] = Math.Max(int.Parse(S(role["level"])), granted).ToString();
+			purse["level"] = S(role["level"]);
+		}
+	}
+
+	static IEnumerable<JsonObject> Purses(JsonNode n)
+	{
+		if (n is JsonArray a) return a.SelectMany(Purses);
+		if (!(n is JsonObject o)) return Enumerable.Empty<JsonObject>();
+		return o.SelectMany(kv => kv.Key == "purse" && kv.Value is JsonObject p ? new[] { p } : Purses(kv.Value)).ToList();
 	}
 
 	void Send(Conn c, string head, string json)

@@ -45,7 +45,7 @@ public class BattleTests
 			Assert.Contains("NameLabel \"Bandit Chief\"", s.Screen);
 			s.Shows("V_FightWin/EnemyName \"Yellow Turban Camp\"");
 			Assert.Contains("V_FightWin/GotSiviler \"150\"", s.Screen);
-			Assert.Contains("V_FightWin/Level \"12\"", s.Screen);
+			Assert.Contains("V_FightWin/Level \"13\"", s.Screen);
 			Assert.Equal(1f, Time.timeScale);
 			s.Click("V_FightWin/ConfirmBtnClick");
 			s.Shows("V_CopyPoint/CopyName");

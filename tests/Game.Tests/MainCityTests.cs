@@ -20,9 +20,15 @@ public class MainCityTests
 
 	static bool On(Session s, string path) { return s.Player.Find(path) != null; }
 
+	// A copy fight of chapter 1 raises the level-12 role to 13.
 	static void LevelUp(Session s)
 	{
-		Push(s, "Socket_11_1", "{'userinfo':{'level':'13'},'modules':{},'purse':{'level':'13'}}");
+		s.Click("V_GameMenu/DuplicateBtn");
+		s.Shows("V_Duplicate/ScrollviewList/0/BgClick");
+		s.Click("V_Duplicate/ScrollviewList/0/BgClick");
+		s.Shows("V_CopyPoint/PointParent/point1/IconBtn");
+		s.Click("V_CopyPoint/PointParent/point1/IconBtn");
+		s.Player.Click("V_CopyPoint/TipsPanel/PointDiffObj(Clone)/Fight[0]");
 		s.Shows("V_LevelUp/Level \"13\"");
 	}
 
@@ -299,25 +305,32 @@ public class MainCityTests
 	}
 
 	[Fact]
-	public void Level_up_push_shows_the_level_up_popup()
+	public void Copy_fight_level_up_shows_the_level_up_popup()
 	{
 		using (Session s = Home())
 		{
 			LevelUp(s);
-			Assert.Contains("V_PeopleInfo/Level \"13\"", s.Screen);
+			Assert.Contains("V_FightWin/Level \"13\"", s.Screen);
+			s.Click("V_LevelUp/ConfirmBtn");
+			Assert.DoesNotContain("V_LevelUp", s.Screen);
+			Assert.DoesNotContain("V_NewSystem", s.Screen);
 		}
 	}
 
 	[Fact]
-	public void Level_up_shows_the_newly_opened_system_first()
+	public void New_system_waits_for_the_fight_to_end_even_from_the_level_up_shortcuts()
 	{
 		using (Session s = Home())
 		{
 			LevelUp(s);
 			s.Click("V_LevelUp/ArenaBtn");
-			Assert.Contains("V_NewSystem/TitleTips \"Trial Tower is now open!\"", s.Screen);
-			Assert.Contains("V_NewSystem/Intro \"Climb the tower floor by floor for rich rewards.\"", s.Screen);
 			Assert.DoesNotContain("V_LevelUp", s.Screen);
+			Assert.DoesNotContain("V_Arena", s.Screen);
+			Assert.DoesNotContain("V_NewSystem", s.Screen);
+			s.Click("V_FightWin/ConfirmBtnClick");
+			s.Shows("V_NewSystem/TitleTips \"Trial Tower is now open!\"");
+			Assert.Contains("V_NewSystem/Intro \"Climb the tower floor by floor for rich rewards.\"", s.Screen);
+			Assert.Contains("V_CopyPoint/Level \"13\"", s.Screen);
 		}
 	}
 
@@ -328,6 +341,7 @@ public class MainCityTests
 		{
 			LevelUp(s);
 			s.Click("V_LevelUp/ConfirmBtn");
+			s.Click("V_FightWin/ConfirmBtnClick");
 			s.Click("V_NewSystem/GotoBtn");
 			Assert.Contains("V_Activity", s.Screen);
 			Assert.Contains("V_Guide/Dialog \"The Trial Tower is open! Climb it for rich rewards.\"", s.Screen);

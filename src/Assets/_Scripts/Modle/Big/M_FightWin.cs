@@ -57,6 +57,7 @@ public class M_FightWin : ModelBase {
                     {
                         _root.MVCManagerInc.add_control_json(_root.MVCConfig["DuplicateNode"]);
                         (_root.MVCManagerInc.get_model("C_CopyPoint") as M_CopyPoint).check_story();
+                        SceneConfig.instance().checkShowNewSystem();
                     }
                         break;
 
