@@ -68,6 +68,14 @@ public partial class GameServer
 		return to.Count;
 	}
 
+	// The player's push command, "HEAD CONTENT": the push as another player or the operator would cause it.
+	void PushLine(string userId, string line)
+	{
+		int sp = line.IndexOf(' ');
+		try { Push(userId, line.Substring(0, sp), Ok(JsonNode.Parse(line.Substring(sp + 1))).ToJsonString(Js)); }
+		catch (Exception e) { Log?.Invoke("push refused: " + e.Message); }
+	}
+
 	// Closes the connections bound to userId (a dropped connection).
 	public void Drop(string userId)
 	{
@@ -192,20 +200,24 @@ public partial class GameServer
 				var data = line.Substring(2 + n);
 				if (head == "C") { lock (sync) conn.User = data; }
 				else if (head == "P") AnswerPhp(conn, data);
+				else if (head == "Push") PushLine(conn.User, data);
 			}
 		}
-		catch (Exception) { }
+		catch (Exception e) { Log?.Invoke("socket error " + e.Message); }
 		lock (sync) conns.Remove(conn);
 		tcp.Close();
 	}
 
-	void AnswerPhp(Conn conn, string data)
+	void AnswerPhp(Conn conn, string line)
 	{
-		int q = data.IndexOf("?code=");
-		var req = Unpack(q < 0 ? null : data.Substring(q + 6), out bool signed);
+		int q = line.IndexOf("?code=");
+		var req = Unpack(q < 0 ? null : line.Substring(q + 6), out bool signed);
 		var code = S(req?["code"]) ?? "0-0";
-		var file = Pick(Read("php/" + code), req?["data"] as JsonObject);
-		file = Items(conn.User, code, req?["data"] as JsonObject, file);
+		var data = req?["data"] as JsonObject;
+		var file = Merge(Pick(Read("php/" + code), data), Read("roles/" + conn.User)?[code]);
+		file = Items(conn.User, code, data, file);
+		file = Team(conn.User, code, data, file);
+		file = SignUp(conn.User, code, data, file);
 		JsonObject env;
 		if (!signed) env = Error(BadSign);
 		else if (file == null) env = Error(Refused);
@@ -219,6 +231,7 @@ public partial class GameServer
 		var ok = env["code"].ToString() == "0";
 		Log?.Invoke("php " + code + " -> " + env["code"]);
 		Send(conn, "Php_" + code.Replace('-', '_') + (ok ? "" : "_error"), env.ToJsonString(Js));
+		if (ok) Follow(conn, code, data);
 	}
 
 	// The role keeps its level: every purse carries it, and a level in a data file only raises it (a level-up that the answer grants).
@@ -226,12 +239,8 @@ public partial class GameServer
 	{
 		if (code == "11-1" && content["userinfo"] is JsonObject ui)
 		{
-			ui["id"] = S(role["id"]);
-			ui["user_id"] = S(role["id"]);
-			ui["nickname"] = S(role["nickname"]);
-			ui["gender"] = S(role["gender"]);
 			if (Answers.ContainsKey("php/11-1")) role["level"] = S(ui["level"]);   // a test's own user data sets the level
-			else ui["level"] = S(role["level"]);
+			User(ui, role);
 			ui["servertime"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds().ToString();
 		}
 		foreach (var purse in Purses(content))
@@ -240,6 +249,17 @@ public partial class GameServer
 			role["level"] = Math.Max(int.Parse(S(role["level"])), granted).ToString();
 			purse["level"] = S(role["level"]);
 		}
+	}
+
+	// The role's own fields in its user data.
+	static JsonObject User(JsonObject ui, JsonNode role)
+	{
+		ui["id"] = S(role["id"]);
+		ui["user_id"] = S(role["id"]);
+		ui["nickname"] = S(role["nickname"]);
+		ui["gender"] = S(role["gender"]);
+		ui["level"] = S(role["level"]);
+		return ui;
 	}
 
 	static IEnumerable<JsonObject> Purses(JsonNode n)
@@ -291,6 +311,14 @@ public partial class GameServer
 		return f["else"]?.DeepClone();
 	}
 
+	// A role's own answers (data/roles/ID.json, by request code) change the common answer's fields: objects merge, values replace.
+	static JsonNode Merge(JsonNode file, JsonNode patch)
+	{
+		if (!(file is JsonObject f) || !(patch is JsonObject p)) return patch == null ? file : patch.DeepClone();
+		foreach (var kv in p) f[kv.Key] = Merge(f[kv.Key]?.DeepClone(), kv.Value);
+		return f;
+	}
+
 	string Account(JsonObject req) =>
 		sessions.TryGetValue(S(req["sessionid"]) ?? "", out var a) && a == S(req["account_id"]) ? a : null;
 	bool InvitePending() => InviteCode != "" && !inviteAccepted;
@@ -311,7 +339,7 @@ public partial class GameServer
 		return Path.Combine("src", "StreamingAssets", "gamedata.sql");
 	}
 
-	// Usage: GameServer [--http PORT] [--socket PORT] [--key RANDOMKEY] [--data DIR] [--sql PATH] [--invite CODE]
+	// Usage: GameServer [--http PORT] [--socket PORT] [--key RANDOMKEY] [--data DIR] [--sql PATH] [--invite CODE] [--answer NAME=JSON]...
 	public static void Main(string[] args)
 	{
 		var s = new GameServer { Log = Console.WriteLine };
@@ -326,6 +354,7 @@ public partial class GameServer
 				case "--data": s.DataDir = Path.GetFullPath(v); break;
 				case "--sql": s.SqlPath = Path.GetFullPath(v); break;
 				case "--invite": s.InviteCode = v; break;
+				case "--answer": s.Answers[v.Substring(0, v.IndexOf('='))] = v.Substring(v.IndexOf('=') + 1); break;
 				default: Console.Error.WriteLine("unknown option " + args[i]); return;
 			}
 		}

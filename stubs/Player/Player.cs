@@ -91,6 +91,8 @@ public class Player
 			v.TabBtns = Keep(v.TabBtns, 2); v.TabLabels = Keep(v.TabLabels, 2); v.TabSprites = Keep(v.TabSprites, 2);
 			v.CenterOnChild = v.ContentGrid.gameObject.AddComponent<UICenterOnChild>();
 		};
+		// The guild copy's fight order: a row every 160, where M_GuildCopyFightSort reads each fighter's place.
+		Engine.Prefabs["V_GuildCopyFightSort"] = go => go.GetComponent<V_GuildCopyFightSort>().Grid.cellHeight = 160;
 	}
 
 	// The first n of a prefab's widget array; the rest were never in the prefab.
@@ -239,6 +241,12 @@ public class Player
 		Core.MVCManagerInc.add_control(controller, (ControlBase)Activator.CreateInstance(type));
 	}
 
+	// Has the server send a push (HEAD, its content as JSON) to this role, as another player or the operator would cause it.
+	public void Push(string head, string json)
+	{
+		Core.NetProxyInc.send_to_socket("04Push" + head + " " + json);
+	}
+
 	static int Main(string[] args)
 	{
 		for (int i = 0; i + 1 < args.Length; i += 2)
@@ -280,9 +288,10 @@ public class Player
 				case "type": p.Type(w[1], w.Length > 2 ? w[2] : ""); break;
 				case "wait": busyUntil = now.AddSeconds(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
 				case "open": p.Open(w[1]); break;
+				case "push": p.Push(w[1], w.Length > 2 ? w[2] : "{}"); break;
 				case "quit": Application.Quit(); break;
 				case "": case "#": break;
-				default: Console.WriteLine("commands: show, click PATH, type PATH TEXT, wait SECONDS, open C_X, quit"); break;
+				default: Console.WriteLine("commands: show, click PATH, type PATH TEXT, wait SECONDS, open C_X, push HEAD JSON, quit"); break;
 				}
 			}
 			catch (Exception e) { Console.WriteLine("error: " + e.Message); }

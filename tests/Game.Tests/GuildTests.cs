@@ -1,4 +1,5 @@
 using System.IO;
+using UnityEngine;
 using Xunit;
 
 // Jobs 70-84: guild list/create/join, hall, members, management, message board, log, building, shop, worship,
@@ -279,7 +280,17 @@ public class GuildTests
 		return s;
 	}
 
-	static void Push(Session s, string name) { s.Server.Push("10001", name, "{\"code\":0,\"content\":{}}"); }
+	// A fighter dragged onto another's place in the fight order, as NGUI's drag and drop moves it.
+	static void Drag(Session s, string from, string to)
+	{
+		Transform a = s.Player.Find(Room + "FightSortPanel(Clone)/Grid/" + from).transform, b = s.Player.Find(Room + "FightSortPanel(Clone)/Grid/" + to).transform;
+		GuildCopyFightSortDragOrDropItem drag = a.GetComponent<V_GuildCopyFightSortItem>().DragItem;
+		drag.gameObject.SendMessage("OnDragDropStart", null, SendMessageOptions.RequireReceiver);
+		Vector3 p = a.localPosition;
+		a.localPosition = b.localPosition;
+		b.localPosition = p;
+		drag.gameObject.SendMessage("OnDragDropRelease", null, SendMessageOptions.RequireReceiver);
+	}
 
 	[Fact]
 	public void Guild_copy_lists_chapters_drops_and_buys_fight_times()
@@ -352,7 +363,7 @@ public class GuildTests
 			s.Click(Room + "InvitationBtn");
 			s.Shows(Room + "InvitationItem(Clone)/Grid/0/PlayerName \"Lu Su\"");
 			s.Click(Room + "InvitationItem(Clone)/Grid/0/InvitationBtn");
-			Assert.DoesNotContain("Lu Su", s.Screen);
+			Assert.DoesNotContain("InvitationItem(Clone)/Grid/0/PlayerName \"Lu Su\"", s.Screen);
 			s.Click(Room + "InvitationItem(Clone)/ConfirmBtn");
 			s.Until(() => !s.Screen.Contains("InvitationItem(Clone)"), "the invitation closing");
 			s.Click(Room + "HireBtn");
@@ -364,6 +375,8 @@ public class GuildTests
 			s.Click(Room + "HireItem(Clone)/Grid/0/HireBtn");
 			s.Click("TipsPanel(Clone)/ConfirmBtn");
 			s.Until(() => !s.Screen.Contains("HireItem(Clone)"), "the hire window closing");
+			s.Shows(Room + "Grid/2/CaptainName \"Pang De\"");
+			Assert.Contains(Room + "Grid/1/CaptainName \"Lu Su\"", s.Screen);
 		}
 	}
 
@@ -372,11 +385,14 @@ public class GuildTests
 	{
 		using (Session s = CopyRoom(true))
 		{
-			Push(s, "Socket_43_2");
+			s.Click(Room + "InvitationBtn");
+			s.Click(Room + "InvitationItem(Clone)/Grid/0/InvitationBtn");
 			s.Shows(Room + "Grid/1/CaptainName \"Lu Su\"");
 			s.Click(Room + "OrderBtn");
 			s.Shows(Room + "FightSortPanel(Clone)/Grid/10006/SortValue \"2\"");
 			Assert.Contains(Room + "FightSortPanel(Clone)/Grid/10001/PlayerName \"Kongming\"", s.Screen);
+			Drag(s, "10006", "10001");
+			s.Shows(Room + "FightSortPanel(Clone)/Grid/10006/SortValue \"1\"");
 			s.Click(Room + "FightSortPanel(Clone)/ConfirmBtn");
 			s.Shows(Room + "Grid/0/CaptainName \"Lu Su\"");
 			Assert.DoesNotContain("FightSortPanel", s.Screen);
@@ -389,7 +405,6 @@ public class GuildTests
 		using (Session s = CopyRoom(true))
 		{
 			s.Click(Room + "Grid/0/FightBtn");
-			Push(s, "Socket_43_3");
 			s.Shows("V_GuildCopyFight/BattleInfoBtn [click]");
 			s.Click("V_GuildCopyFight/BattleInfoBtn");
 			s.Shows("V_GuildFightReport/Node/0/RoundNum \"第 1 场\"");

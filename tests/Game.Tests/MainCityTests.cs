@@ -13,9 +13,10 @@ public class MainCityTests
 		return s;
 	}
 
+	// A push from another player or the operator, given as a hand run gives it.
 	static void Push(Session s, string head, string content)
 	{
-		s.Server.Push("10001", head, "{\"code\":0,\"content\":" + content.Replace('\'', '"') + "}");
+		s.Player.Push(head, content.Replace('\'', '"'));
 	}
 
 	static bool On(Session s, string path) { return s.Player.Find(path) != null; }
@@ -205,9 +206,8 @@ public class MainCityTests
 			s.Shows("\"Message cannot be empty.\"");
 			s.Player.Type("V_Chat/SendMsg", "Hi all");
 			s.Click("V_Chat/SendBtn");
-			s.Shows("V_Chat/SendMsg input=\"\"");
-			Push(s, "Socket_15_2", "[{'type':'world','user_id':'10001','content':'Hi all','userinfo':{'nickname':'Kongming'}}]");
 			s.Shows("ChatItemRight(Clone)#2/Content \"Hi all\"");
+			Assert.Contains("V_Chat/SendMsg input=\"\"", s.Screen);
 			s.Click("V_Chat/TabBtns[1]");
 			Assert.Contains("ChatItemLeft(Clone)/Content \"Thanks for the help.\"", s.Screen);
 		}

@@ -66,8 +66,11 @@ public class PkTests
 	[Fact]
 	public void Sign_up_takes_a_free_seat_for_copper_and_lists_all_and_my_reports()
 	{
-		using (Session s = Hall("final32", copper: "200000", pk: Free))
+		// Zhou Tai of area S3 finds the tournament at its sign-up, two seats free
+		using (Session s = new Session().LogIn(3, 0))
 		{
+			s.Click("V_GameMenu/ActivityBtn");
+			s.Click("V_Activity/LeiTaiPKBtn");
 			s.Shows("V_PKSignup/SignupNum \"30/32\"");
 			Assert.Contains("V_PKSignup/MyState \"Not signed up\"", s.Screen);
 			Assert.Contains("item0/FightDes \"[00ffff]Sima Yi[ff0000] defeated [00ffff]Sun Quan in battle  \"", s.Screen);
@@ -76,7 +79,6 @@ public class PkTests
 			Assert.DoesNotContain("item1/FightDes", s.Screen);
 			s.Click("V_PKSignup/SignupGrid/signupItem30/SignupBtn");
 			s.Shows("TipPanel(Clone)/Content \"Sign up for 55000 copper?\"");
-			Pk(s, "final32", t => Free(t).Replace("\"0\", \"0\"]", "\"10001\", \"0\"]"));
 			s.Click("TipPanel(Clone)/ConfirmBtn");
 			s.Shows("V_PKSignup/MyState \"Signed up\"");
 			Assert.Contains("V_PKSignup/SignupNum \"31/32\"", s.Screen);

@@ -42,7 +42,20 @@ public class Session : IDisposable
 	public Session LogIn()
 	{
 		Shows("V_Login/LastLogin \"S1 Luoyang\"");
-		Click("V_Login/GameBtn");
+		return Enter("V_Login/GameBtn");
+	}
+
+	// From the start to the main screen, with a role (0 or 1) of the n-th area.
+	public Session LogIn(int area, int role)
+	{
+		Shows("V_Login/Grid/AreaItem(Clone)#" + area + "/BgBtn");
+		Click("V_Login/Grid/AreaItem(Clone)#" + area + "/BgBtn");
+		return Enter("V_Login/AreaListLastBtn[" + role + "]");
+	}
+
+	Session Enter(string button)
+	{
+		Click(button);
 		Until(() => Model<M_MainScene>("C_MainScene") != null, "the main screen");
 		Settle();
 		return this;

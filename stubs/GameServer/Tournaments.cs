@@ -1,0 +1,23 @@
+// Stand-in for the game's servers: the tournaments as a role finds them after its sign-up (the PK seat it took, the cross-server entry).
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+public partial class GameServer
+{
+	readonly Dictionary<string, int> seats = new Dictionary<string, int>();
+	readonly HashSet<string> entrants = new HashSet<string>();
+
+	JsonNode SignUp(string user, string code, JsonObject data, JsonNode file)
+	{
+		lock (sync)
+		{
+			int.TryParse(S(data?["index"]), out int index);
+			var pk = Merge(Read("php/34-1"), Read("roles/" + user)?["34-1"])?["championshipinfo"]?["final32user"] as JsonArray;
+			if (code == "34-2" && pk != null && index < pk.Count && S(pk[index]) == "0") seats[user] = index;   // a free seat: signed up, no fight
+			else if (code == "47-2" && file != null) entrants.Add(user);
+			else if (code == "34-1" && seats.TryGetValue(user ?? "", out index)) file["championshipinfo"]["final32user"][index] = user;
+			else if (code == "47-1" && entrants.Contains(user ?? "")) file["matchinfo"]["final32user"].AsArray().Add(user);
+			return file;
+		}
+	}
+}
