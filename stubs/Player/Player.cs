@@ -79,6 +79,28 @@ public class Player
 			v.Equips = Keep(v.Equips, 6);
 			for (int i = 0; i < 6; i++) v.Equips[i].category = i < 4 ? i + 1 : 10 - i;
 			v.Souls = Keep(v.Souls, 8);
+			// The soul slots (by index, which sets the level that opens them) sit in FightSoulT, hidden until the squad shows
+			// the souls; a slot's icon button shows with its soul, and its add button is its icon background, whose collider the slot switches.
+			v.FightSoulT.gameObject.SetActive(false);
+			for (int i = 0; i < 8; i++)
+			{
+				SoulInfo soul = v.Souls[i];
+				soul.Index = i;
+				soul.transform.SetParent(v.FightSoulT, false);
+				soul.IconBtn.transform.SetParent(soul.SoulT, false);
+				UnityEngine.Object.DestroyImmediate(soul.AddBtn.gameObject);
+				soul.AddBtn = soul.IconBg.GetComponent<MVCEventTrigger>();
+				soul.gameObject.SetActive(true);
+			}
+		};
+		// A soul slot wakes when its squad shows it, inside FightSoulT.
+		Engine.Prefabs["SoulInfo"] = go => go.SetActive(false);
+		// A system tip stays three seconds, fades in one, and goes away when its fade ends.
+		Engine.Prefabs["SystemTips"] = go =>
+		{
+			SystemTips tips = go.GetComponent<SystemTips>();
+			tips.tween.delay = 3; tips.tween.from = 1; tips.tween.to = 0;
+			tips.tween.onFinished.Add(new EventDelegate(tips, "Destroy"));
 		};
 		// The famous generals' list: fifteen rows of backgrounds.
 		Engine.Prefabs["V_GeneralList"] = go => { V_GeneralList v = go.GetComponent<V_GeneralList>(); v.Bgs = Grow(v.Bgs, 15, "Bgs"); };

@@ -107,6 +107,7 @@ public class HeroTests
 			s.Click("V_EquipInfo/UnloadBtn");
 			s.Shows("V_Squad/BasePropertys[3] \"485\"");
 			Assert.DoesNotContain("Equips[0]/Icon sprite", s.Screen);
+			Assert.DoesNotContain(s.Logs, l => l.StartsWith("Exception"));
 		}
 	}
 
@@ -163,6 +164,7 @@ public class HeroTests
 			s.Shows("V_ViewOtherSquad/OtherUserName \"[ffff00][ffffff]Zhongda\"");
 			Assert.Contains("IconCopyObj(Clone)#2/Icon sprite=head_62", s.Screen);
 			Assert.Contains("V_ViewOtherSquad/Equips[0]/StrengthLv \"3\"", s.Screen);
+			Assert.DoesNotContain(s.Logs, l => l.StartsWith("Exception"));
 		}
 	}
 

@@ -150,13 +150,15 @@ public class SoulPetTests
 			s.Click("V_MainScene/FightSoulBtn");
 			s.Click("V_HunterSoul/EquipFightSoul");
 			s.Shows("V_Squad/SoulOrEquip \"Soul\"");
-			s.Click("V_Squad/Souls[0]/AddBtn");
+			Assert.DoesNotContain("Souls[0]/SoulT/IconBtn", s.Screen);
+			s.Click("V_Squad/FightSoulT/Souls[0]/IconBg");
 			Assert.Contains("V_SoulList/SoulListGrid/item0/Des \"Defense+20\"", s.Screen);
 			s.Click("V_SoulList/SoulListGrid/item0/Upgrade");
-			s.Shows("V_Squad/Souls[0]/SoulName \"[00ff00]Turtle Soul\"");
+			s.Shows("V_Squad/FightSoulT/Souls[0]/SoulName \"[00ff00]Turtle Soul\"");
 			Assert.DoesNotContain("V_SoulList", s.Screen);
-			s.Click("V_Squad/Souls[0]/IconBtn");
+			s.Click("V_Squad/FightSoulT/Souls[0]/SoulT/IconBtn");
 			Assert.Contains("V_SoulInfo/SoulTypeName \"Defense:[ff00ff] +20\"", s.Screen);
+			Assert.DoesNotContain(s.Logs, l => l.StartsWith("Exception"));
 		}
 	}
 
