@@ -69,14 +69,15 @@ public class UIPopupList : MonoBehaviour
 	public void AddItem(string text) { items.Add(text); }
 
 	// A click opens the list as NGUI does: a label per item; a click on one chooses it and closes the list.
+	// Its objects are placeholders: the list is not part of the scene.
 	void OnClick()
 	{
 		if (mList != null) return;
-		mList = new GameObject("Drop-down List");
+		mList = new GameObject("Drop-down List") { placeholder = true };
 		mList.transform.SetParent(transform, false);
 		foreach (string item in items)
 		{
-			GameObject go = new GameObject("Label");
+			GameObject go = new GameObject("Label") { placeholder = true };
 			go.transform.SetParent(mList.transform, false);
 			go.AddComponent<UILabel>().text = item;
 			string v = item;

@@ -301,15 +301,17 @@ public class Player
 			busyUntil = now.AddSeconds(0.5);
 			Console.WriteLine("> " + cmd);
 			string[] w = cmd.Trim().Split(new[] { ' ' }, 3);
+			// click and open take the rest of the line: a path may hold spaces
+			string rest = string.Join(" ", w, 1, w.Length - 1);
 			try
 			{
 				switch (w[0])
 				{
 				case "show": Console.Write(p.Show()); break;
-				case "click": p.Click(w[1]); break;
+				case "click": p.Click(rest); break;
 				case "type": p.Type(w[1], w.Length > 2 ? w[2] : ""); break;
 				case "wait": busyUntil = now.AddSeconds(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
-				case "open": p.Open(w[1]); break;
+				case "open": p.Open(rest); break;
 				case "push": p.Push(w[1], w.Length > 2 ? w[2] : "{}"); break;
 				case "quit": Application.Quit(); break;
 				case "": case "#": break;

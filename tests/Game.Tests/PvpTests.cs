@@ -258,14 +258,15 @@ public class PvpTests
 		using (Session s = Mine(Hall(30)))
 		{
 			s.Click("V_Mineral/mineDragon");
+			s.Click("V_Mineral/populist2");
 			s.Click("V_Mineral/button3");
 			s.Shows("No airships left today.");
-			s.Click("V_Mineral/populist2");
 			s.Click("V_Mineral/populist2/Drop-down List/Label#2");
 			s.Shows("V_Mineral/reminedNum \"Airships left: 3\"");
 			Assert.DoesNotContain("Drop-down List", s.Screen);
 			s.Click("V_Mineral/button3");
 			s.Shows("V_OccupyFightWin/Comfirm [click]");
+			Assert.DoesNotContain(s.Logs, l => l.StartsWith("Exception"));
 		}
 	}
 
