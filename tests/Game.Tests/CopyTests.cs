@@ -209,7 +209,9 @@ public class CopyTests
 			s.Click("V_FightWin/ConfirmBtnClick");
 			s.Shows(Act + "#2/RemainNums \"Tries left: 0\"");
 			s.Click(Act + "#2/AddBtn");
+			Assert.Contains("V_BuyCountTips/Title \"Buy more EXP Trial tries for 20 gold?\"", s.Screen);
 			Assert.Contains("V_BuyCountTips/BuyNums \"Bought today: 0\"", s.Screen);
+			Assert.Contains("Buys a day at your VIP level: 2\"", s.Screen);
 			s.Click("V_BuyCountTips/ConfirmBtn");
 			s.Shows(Act + "#2/RemainNums \"Tries left: 5\"");
 			Assert.Contains("V_DuplicateActivity/Gold \"480\"", s.Screen);

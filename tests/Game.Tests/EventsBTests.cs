@@ -95,6 +95,7 @@ public class EventsBTests
 		{
 			const string v = "V_RechargeActivity/";
 			s.Shows(v + "Title \"Spend Rewards\"");
+			Assert.Contains(v + "Tips \"Rewards for spending gold during the event\"", s.Screen);
 			Assert.Contains(v + "ParentMc/Item(Clone)#2/ButtonLabel \"Claim\"", s.Screen);
 			s.Click(v + "ParentMc/Item(Clone)#2/ReceiveBtn");
 			s.Settle();

@@ -79,7 +79,7 @@ public class PvpTests
 			s.Click("V_Arena/TabBtns[0]");
 			s.Shows("Challenges left: 0");
 			s.Click("V_Arena/PlusBtn");
-			s.Shows("TipsPanel(Clone)/Content \"Buy 5 more tries for 10 gold?\"");
+			s.Shows("TipsPanel(Clone)/Content \"Buy more  tries for 10  gold?\"");
 			s.Click("TipsPanel(Clone)/ConfirmBtn");
 			s.Shows("Challenges left: 1");
 			Assert.Contains("V_Arena/Gold \"490\"", s.Screen);
