@@ -195,12 +195,18 @@ public class ShopTests
 	}
 
 	[Fact]
-	public void Not_enough_tips_buys_and_uses_the_missing_item()
+	public void An_exchange_refused_for_want_of_prestige_opens_the_quick_buy_that_buys_and_uses_the_token()
 	{
-		using (Session s = new Session().LogIn())
+		using (Session s = new Session())
 		{
-			s.Player.Open("C_NotEnoughTips");
-			s.Model<M_NotEnoughTips>("C_NotEnoughTips").setItemId(1013);
+			s.Server.Answers["php/11-1"] = File.ReadAllText(Path.Combine(s.Server.DataDir, "php/11-1.json")).Replace("\"level\": \"12\"", "\"level\": \"20\"");
+			s.LogIn();
+			s.Click("V_GameMenu/ActivityBtn");
+			s.Click("V_Activity/ArenaBtn");
+			s.Click("V_Arena/TabBtns[2]");
+			s.Shows("ExchangeItem(Clone)#2/Name \"Guan Yu\"");
+			s.Click("V_Arena/Grid/ExchangeItem(Clone)#2/ExchangeBtn");
+			s.Click("ExchangeProp(Clone)/PropConfirmBtn");
 			s.Shows("V_NotEnoughTips/Name \"Prestige Token： +100\"");
 			Assert.Contains("V_NotEnoughTips/Content \"Not enough prestige.\"", s.Screen);
 			Assert.Contains("V_NotEnoughTips/CostGold \"30\"", s.Screen);
@@ -211,6 +217,7 @@ public class ShopTests
 			Assert.Contains("\"Bought.\"", s.Screen);
 			s.Click("V_NotEnoughTips/UseBtn");
 			s.Shows("V_NotEnoughTips/OwnNums \"0\"");
+			Assert.DoesNotContain(s.Logs, l => l.StartsWith("Exception"));
 		}
 	}
 

@@ -19,7 +19,17 @@ public class StateGame : StateBase
 			SceneConfig.instance().hide_loading();
 			if (_Head.EndsWith("_error"))
 			{
-				SceneConfig.instance().show_systemTips(_root.getLanguageByCode(_json["code"].AsInt));
+				int _code = _json["code"].AsInt;
+				if (_code == 1012 || _code == 1013)
+				{
+					// 积分不足、声望不足：打开快捷购买
+					_root.MVCManagerInc.add_control("C_NotEnoughTips", new C_NotEnoughTips());
+					(_root.MVCManagerInc.get_model("C_NotEnoughTips") as M_NotEnoughTips).setItemId(_code);
+				}
+				else
+				{
+					SceneConfig.instance().show_systemTips(_root.getLanguageByCode(_code));
+				}
 			}
 		}
 		EventCenter.instance().send(this, _Head, _json);
