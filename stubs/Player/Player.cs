@@ -72,7 +72,7 @@ public class Player
 			v.PlayersLevel = Grow(v.PlayersLevel, 11, "PlayersLevel");
 			v.PlayersHead = Grow(v.PlayersHead, 11, "PlayersHead");
 		};
-		// The squad: six equipment slots (weapon, armour, helmet, necklace, then horse and book) and eight soul slots.
+		// The squad: six equipment slots (weapon, armour, helmet, necklace, then horse and book) and eight soul slots, each knowing its place.
 		Engine.Prefabs["V_Squad"] = go =>
 		{
 			V_Squad v = go.GetComponent<V_Squad>();

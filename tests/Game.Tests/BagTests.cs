@@ -94,10 +94,12 @@ public class BagTests
 			s.Click("V_GoodsSell/SellBtn");
 			s.Shows("Choose items to sell.");
 			s.Click(Row(s, "Stamina Potion") + "/Check");
-			Assert.Contains("V_GoodsSell/SellMoney \"500\"", s.Screen);
+			s.Click(Row(s, "Advance Stone") + "/Check");
+			Assert.Contains("V_GoodsSell/SellMoney \"1500\"", s.Screen);
 			s.Click("V_GoodsSell/SellBtn");
-			s.Shows("Sold for 500Copper");
+			s.Shows("Sold for 1500Copper");
 			Assert.DoesNotContain("Stamina Potion", s.Screen);
+			Assert.DoesNotContain("Advance Stone", s.Screen);
 		}
 	}
 

@@ -7,15 +7,15 @@ public class PvpTests
 {
 	static JSONNode Data(Session s, string code) { return JSON.Parse(File.ReadAllText(Path.Combine(s.Server.DataDir, "php/" + code + ".json"))); }
 
-	// The activity hall of a role of the given level.
-	static Session Hall(int level = 12, bool camp = true)
+	// The activity hall of a role of the given level (Kongming, or Lu Xun: "V_Login/AreaListLastBtn[1]").
+	static Session Hall(int level = 12, bool camp = true, string role = "V_Login/GameBtn")
 	{
 		Session s = new Session();
 		JSONNode user = Data(s, "11-1");
 		user["userinfo"]["level"] = level.ToString();
 		user["modules"]["campfight"] = camp ? "true" : "false";
 		s.Server.Answers["php/11-1"] = user.ToString();
-		s.LogIn();
+		s.LogIn(role);
 		s.Click("V_Announce/EntergameBtn");
 		s.Click("V_GameMenu/ActivityBtn");
 		return s;
@@ -42,8 +42,13 @@ public class PvpTests
 			s.Click("V_Arena/Grid/ArenaItem(Clone)/FightBtn");
 			s.Shows("V_PvpWin/EnemyName \"Zhou Yu\"");
 			s.Click("V_PvpWin/ConfirmBtn");
+			s.Shows("V_Arena/Grid/ArenaItem(Clone)#2/FightBtn");
+			s.Click("V_Arena/Grid/ArenaItem(Clone)#2/FightBtn");
+			s.Shows("V_PvpLose/EnemyName \"Lu Bu\"");
+			s.Click("V_PvpLose/ConfirmBtn");
 			s.Shows("V_Arena/Grid/ArenaItem(Clone)/Name");
 			Assert.DoesNotContain("V_Battle", s.Screen);
+			Assert.DoesNotContain(s.Logs, l => l.StartsWith("Exception"));
 		}
 	}
 
@@ -295,7 +300,7 @@ public class PvpTests
 	[Fact]
 	public void Mine_journal_lists_own_records_and_gold_airships_have_no_targets()
 	{
-		using (Session s = Mine(Hall(30)))
+		using (Session s = Mine(Hall(55, true, "V_Login/AreaListLastBtn[1]")))
 		{
 			s.Click("V_Mineral/journalBtn");
 			s.Shows("V_Mineral/jourbalScro/0/des \"Dong Zhuo robbed your airship.\"");

@@ -38,11 +38,11 @@ public class Session : IDisposable
 		Player = new Player();
 	}
 
-	// From the start to the main screen, with the role of the first area.
-	public Session LogIn()
+	// From the start to the main screen, with the role of the first area (or the one a button picks: AreaListLastBtn[1] is Lu Xun).
+	public Session LogIn(string role = "V_Login/GameBtn")
 	{
 		Shows("V_Login/LastLogin \"S1 Luoyang\"");
-		return Enter("V_Login/GameBtn");
+		return Enter(role);
 	}
 
 	// From the start to the main screen, with a role (0 or 1) of the n-th area.

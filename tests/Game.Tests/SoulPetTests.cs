@@ -159,6 +159,10 @@ public class SoulPetTests
 			s.Click("V_Squad/FightSoulT/Souls[0]/SoulT/IconBtn");
 			Assert.Contains("V_SoulInfo/SoulTypeName \"Defense:[ff00ff] +20\"", s.Screen);
 			Assert.DoesNotContain(s.Logs, l => l.StartsWith("Exception"));
+			s.Click("V_SoulInfo/EquipedSoulChange");
+			s.Click("V_SoulList/SoulListGrid/item1/Upgrade");
+			s.Shows("V_Squad/FightSoulT/Souls[0]/SoulName \"[ffffff]Tiger Soul\"");
+			Assert.Equal(0, s.Core.BagDataInc.getGoodsById(5102).getHeroId());
 		}
 	}
 
