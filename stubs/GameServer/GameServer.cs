@@ -214,7 +214,7 @@ public partial class GameServer
 		var req = Unpack(q < 0 ? null : line.Substring(q + 6), out bool signed);
 		var code = S(req?["code"]) ?? "0-0";
 		var data = req?["data"] as JsonObject;
-		var file = Merge(Pick(Read("php/" + code), data), Read("roles/" + conn.User)?[code]);
+		var file = Answer(conn.User, code, data);
 		file = Items(conn.User, code, data, file);
 		file = Team(conn.User, code, data, file);
 		file = SignUp(conn.User, code, data, file);
@@ -311,7 +311,10 @@ public partial class GameServer
 		return f["else"]?.DeepClone();
 	}
 
-	// A role's own answers (data/roles/ID.json, by request code) change the common answer's fields: objects merge, values replace.
+	// The data file's answer to a role's request; the role's own answers (data/roles/ID.json, by request code) change its fields.
+	JsonNode Answer(string user, string code, JsonObject data) => Merge(Pick(Read("php/" + code), data), Read("roles/" + user)?[code]);
+
+	// Objects merge, values replace.
 	static JsonNode Merge(JsonNode file, JsonNode patch)
 	{
 		if (!(file is JsonObject f) || !(patch is JsonObject p)) return patch == null ? file : patch.DeepClone();

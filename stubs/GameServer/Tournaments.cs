@@ -12,8 +12,11 @@ public partial class GameServer
 		lock (sync)
 		{
 			int.TryParse(S(data?["index"]), out int index);
-			var pk = Merge(Read("php/34-1"), Read("roles/" + user)?["34-1"])?["championshipinfo"]?["final32user"] as JsonArray;
-			if (code == "34-2" && pk != null && index < pk.Count && S(pk[index]) == "0") seats[user] = index;   // a free seat: signed up, no fight
+			if (code == "34-2")
+			{
+				var pk = Answer(user, "34-1", null)?["championshipinfo"]?["final32user"] as JsonArray;
+				if (pk != null && index < pk.Count && S(pk[index]) == "0") seats[user] = index;   // a free seat: signed up, no fight
+			}
 			else if (code == "47-2" && file != null) entrants.Add(user);
 			else if (code == "34-1" && seats.TryGetValue(user ?? "", out index)) file["championshipinfo"]["final32user"][index] = user;
 			else if (code == "47-1" && entrants.Contains(user ?? "")) file["matchinfo"]["final32user"].AsArray().Add(user);
