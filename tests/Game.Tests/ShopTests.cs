@@ -197,10 +197,8 @@ public class ShopTests
 	[Fact]
 	public void An_exchange_refused_for_want_of_prestige_opens_the_quick_buy_that_buys_and_uses_the_token()
 	{
-		using (Session s = new Session())
+		using (Session s = new Session().LogIn("V_Login/AreaListLastBtn[1]"))
 		{
-			s.Server.Answers["php/11-1"] = File.ReadAllText(Path.Combine(s.Server.DataDir, "php/11-1.json")).Replace("\"level\": \"12\"", "\"level\": \"20\"");
-			s.LogIn();
 			s.Click("V_GameMenu/ActivityBtn");
 			s.Click("V_Activity/ArenaBtn");
 			s.Click("V_Arena/TabBtns[2]");
