@@ -27,6 +27,7 @@ public partial class GameServer
 				squads[user] = Ids(Read("php/18-1")?["herolist"]);
 			}
 			if (!Act(code, data, answer, bags[user], squads[user])) return null;
+			if (code == "18-9") answer["userinfo"]["site"] = data?["site"]?.DeepClone();   // the battle order as the role set it
 			Keep(answer, bags[user], squads[user]);
 		}
 		return answer;

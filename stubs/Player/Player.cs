@@ -1,4 +1,4 @@
-// Stand-in for the Unity player: builds the main scene's objects, runs frames, and takes commands (show, click, type, wait, open, quit).
+// Stand-in for the Unity player: builds the main scene's objects, runs frames, and takes commands (show, click, type, wait, open, push, drag, quit).
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -115,6 +115,32 @@ public class Player
 		};
 		// The guild copy's fight order: a row every 160, where M_GuildCopyFightSort reads each fighter's place.
 		Engine.Prefabs["V_GuildCopyFightSort"] = go => go.GetComponent<V_GuildCopyFightSort>().Grid.cellHeight = 160;
+		// A fighter's row is its own drag item (the row's Awake looks for it there).
+		Engine.Prefabs["V_GuildCopyFightSortItem"] = go =>
+		{
+			V_GuildCopyFightSortItem v = go.GetComponent<V_GuildCopyFightSortItem>();
+			UnityEngine.Object.DestroyImmediate(v.DragItem.gameObject);
+			v.DragItem = go.GetComponent<GuildCopyFightSortDragOrDropItem>();
+		};
+		// The battle order: six slots that take a dropped hero (UIDragObject), each over its background; a hero is a drag item and no slot.
+		Engine.Prefabs["V_LineUp"] = go =>
+		{
+			V_LineUp v = go.GetComponent<V_LineUp>();
+			v.HeroLineupObj = Keep(v.HeroLineupObj, 6);
+			foreach (Transform slot in v.HeroLineupObj)
+			{
+				slot.gameObject.placeholder = false;
+				slot.gameObject.AddComponent<UIDragObject>();
+				new GameObject("Bg").transform.SetParent(slot, false);
+			}
+		};
+		Engine.Prefabs["LineupDrop"] = go => go.placeholder = false;
+		// The guild copy invitation shows when one arrives.
+		Engine.Prefabs["GuildCopyInvacationBtn"] = go => go.SetActive(false);
+		// The online gift's claim sits on its enabled button.
+		Engine.Prefabs["V_OnlineReward"] = go => { V_OnlineReward v = go.GetComponent<V_OnlineReward>(); v.ReceieveReward.transform.SetParent(v.BtnEnable, false); };
+		// The mine war's journal rows sit in its journal window.
+		Engine.Prefabs["V_Mineral"] = go => { V_Mineral v = go.GetComponent<V_Mineral>(); v.jourbalScro.SetParent(v.journal.transform, false); };
 	}
 
 	// The first n of a prefab's widget array; the rest were never in the prefab.
@@ -263,6 +289,25 @@ public class Player
 		Core.MVCManagerInc.add_control(controller, (ControlBase)Activator.CreateInstance(type));
 	}
 
+	// Drags the drag item on PATH and drops it on TARGET, carried where TARGET stands as a pointer carries it.
+	public void Drag(string path, string target)
+	{
+		GameObject go = Find(path), to = Find(target);
+		UIDragDropItem item = go == null ? null : Own<UIDragDropItem>(go.transform);
+		if (item == null || to == null) throw new ArgumentException(item == null ? "nothing to drag at " + path : "nothing at " + target);
+		go.SendMessage("OnDragDropStart", null, SendMessageOptions.RequireReceiver);
+		go.transform.position = to.transform.position;
+		go.SendMessage("OnDragDropRelease", to, SendMessageOptions.RequireReceiver);
+	}
+
+	// Two paths on one line (either may hold spaces): split at the space where both name an object on screen.
+	string[] Paths(string line)
+	{
+		for (int i = line.IndexOf(' '); i >= 0; i = line.IndexOf(' ', i + 1))
+			if (Find(line.Substring(0, i)) != null && Find(line.Substring(i + 1)) != null) return new[] { line.Substring(0, i), line.Substring(i + 1) };
+		throw new ArgumentException("no two paths on screen in " + line);
+	}
+
 	// Has the server send a push (HEAD, its content as JSON) to this role, as another player or the operator would cause it.
 	public void Push(string head, string json)
 	{
@@ -313,9 +358,10 @@ public class Player
 				case "wait": busyUntil = now.AddSeconds(float.Parse(w[1], System.Globalization.CultureInfo.InvariantCulture)); break;
 				case "open": p.Open(rest); break;
 				case "push": p.Push(w[1], w.Length > 2 ? w[2] : "{}"); break;
+				case "drag": string[] two = p.Paths(rest); p.Drag(two[0], two[1]); break;
 				case "quit": Application.Quit(); break;
 				case "": case "#": break;
-				default: Console.WriteLine("commands: show, click PATH, type PATH TEXT, wait SECONDS, open C_X, push HEAD JSON, quit"); break;
+				default: Console.WriteLine("commands: show, click PATH, type PATH TEXT, wait SECONDS, open C_X, push HEAD JSON, drag PATH TARGET, quit"); break;
 				}
 			}
 			catch (Exception e) { Console.WriteLine("error: " + e.Message); }

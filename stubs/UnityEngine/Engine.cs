@@ -76,7 +76,7 @@ namespace UnityEngine
 		{
 			foreach (Invocation i in Invocations.ToArray())
 			{
-				if (i.owner != null && i.owner.destroyed) { Invocations.Remove(i); continue; }
+				if ((object)i.owner != null && i.owner.destroyed) { Invocations.Remove(i); continue; }
 				if (i.due > Time.time) continue;
 				if (i.repeat > 0) i.due += i.repeat; else Invocations.Remove(i);
 				if (i.act != null) Safe(i.act); else i.owner.Call(i.method);

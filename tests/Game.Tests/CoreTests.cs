@@ -93,7 +93,7 @@ public class CoreTests
 		{
 			Assert.NotNull(s.Core.BagDataInc);
 			s.Core.Config["RandomKey"] = "wrong";
-			s.Click("V_GameMenu/BagBtn");
+			s.Click("V_MainScene/GuildBtn");
 			s.Shows(s.Core.getLanguageByCode(10029));
 		}
 	}

@@ -91,7 +91,7 @@ public class EventsHubTests
 			s.Click("V_PeopleInfo/OnlineRewardBtn");
 			s.Shows("V_OnlineReward/RemainTime \"00:00:00\"");
 			Assert.Contains("V_OnlineReward/List/item0/Name \"[00ff00]Stamina Potion\"", s.Screen);
-			s.Click("V_OnlineReward/ReceieveReward");
+			s.Click("V_OnlineReward/BtnEnable/ReceieveReward");
 			s.Shows("V_OnlineRewardPopup/Grid/item0/Nums \"2\"");
 			s.Shows("V_PeopleInfo/LeftTime \"00:19:5");
 			s.Click("V_OnlineRewardPopup/ConfirmBtn");

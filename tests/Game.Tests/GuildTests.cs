@@ -280,18 +280,6 @@ public class GuildTests
 		return s;
 	}
 
-	// A fighter dragged onto another's place in the fight order, as NGUI's drag and drop moves it.
-	static void Drag(Session s, string from, string to)
-	{
-		Transform a = s.Player.Find(Room + "FightSortPanel(Clone)/Grid/" + from).transform, b = s.Player.Find(Room + "FightSortPanel(Clone)/Grid/" + to).transform;
-		GuildCopyFightSortDragOrDropItem drag = a.GetComponent<V_GuildCopyFightSortItem>().DragItem;
-		drag.gameObject.SendMessage("OnDragDropStart", null, SendMessageOptions.RequireReceiver);
-		Vector3 p = a.localPosition;
-		a.localPosition = b.localPosition;
-		b.localPosition = p;
-		drag.gameObject.SendMessage("OnDragDropRelease", null, SendMessageOptions.RequireReceiver);
-	}
-
 	[Fact]
 	public void Guild_copy_lists_chapters_drops_and_buys_fight_times()
 	{
@@ -349,6 +337,7 @@ public class GuildTests
 		using (Session s = new Session().LogIn())
 		{
 			s.Server.Push("10001", "Socket_43_5", "{\"code\":0,\"content\":{\"team_copy_team_id\":\"601\"}}");
+			s.Shows("V_PeopleInfo/GuildCopyInvacationBtn [click]");
 			s.Click("V_PeopleInfo/GuildCopyInvacationBtn");
 			s.Click("TipsPanel(Clone)/ConfirmBtn");
 			s.Shows("CopyPoint_Captain(Clone)/Grid/0/CaptainName \"Zhou Yu\"");
@@ -391,7 +380,7 @@ public class GuildTests
 			s.Click(Room + "OrderBtn");
 			s.Shows(Room + "FightSortPanel(Clone)/Grid/10006/SortValue \"2\"");
 			Assert.Contains(Room + "FightSortPanel(Clone)/Grid/10001/PlayerName \"Kongming\"", s.Screen);
-			Drag(s, "10006", "10001");
+			s.Player.Drag(Room + "FightSortPanel(Clone)/Grid/10006", Room + "FightSortPanel(Clone)/Grid/10001");
 			s.Shows(Room + "FightSortPanel(Clone)/Grid/10006/SortValue \"1\"");
 			s.Click(Room + "FightSortPanel(Clone)/ConfirmBtn");
 			s.Shows(Room + "Grid/0/CaptainName \"Lu Su\"");

@@ -147,9 +147,13 @@ public class HeroTests
 		{
 			s.Click("V_Squad/DoubtfulBtn");
 			Assert.Contains("V_LineUp/HeroLineupObj[1]/2/Name \"[ff6400]Guan Yu", s.Screen);
+			s.Player.Drag("V_LineUp/HeroLineupObj[1]/2", "V_LineUp/HeroLineupObj[4]");
 			s.Click("V_LineUp/CloseBtn");
 			s.Shows(Text(s, 10266));
 			Assert.Null(s.Player.Find("V_LineUp"));
+			s.Click("V_Squad/DoubtfulBtn");
+			Assert.Contains("V_LineUp/HeroLineupObj[4]/2/Name \"[ff6400]Guan Yu", s.Screen);
+			Assert.Null(s.Player.Find("V_LineUp/HeroLineupObj[1]/2"));
 		}
 	}
 

@@ -303,7 +303,7 @@ public class PvpTests
 		using (Session s = Mine(Hall(55, true, "V_Login/AreaListLastBtn[1]")))
 		{
 			s.Click("V_Mineral/journalBtn");
-			s.Shows("V_Mineral/jourbalScro/0/des \"Dong Zhuo robbed your airship.\"");
+			s.Shows("V_Mineral/journal/jourbalScro/0/des \"Dong Zhuo robbed your airship.\"");
 			Assert.DoesNotContain("Not yours.", s.Screen);
 			s.Click("V_Mineral/goldBtn");
 			s.Until(() => !s.Screen.Contains("DragonItem(Clone)"), "the gold airships");
