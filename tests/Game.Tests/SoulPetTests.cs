@@ -155,6 +155,7 @@ public class SoulPetTests
 			Assert.Contains("V_SoulList/SoulListGrid/item0/Des \"Defense+20\"", s.Screen);
 			s.Click("V_SoulList/SoulListGrid/item0/Upgrade");
 			s.Shows("V_Squad/FightSoulT/Souls[0]/SoulName \"[00ff00]Turtle Soul\"");
+			Assert.Contains("V_Squad/BasePropertys[3] \"485\"", s.Screen);
 			Assert.DoesNotContain("V_SoulList", s.Screen);
 			s.Click("V_Squad/FightSoulT/Souls[0]/SoulT/IconBtn");
 			Assert.Contains("V_SoulInfo/SoulTypeName \"Defense:[ff00ff] +20\"", s.Screen);
@@ -162,6 +163,7 @@ public class SoulPetTests
 			s.Click("V_SoulInfo/EquipedSoulChange");
 			s.Click("V_SoulList/SoulListGrid/item1/Upgrade");
 			s.Shows("V_Squad/FightSoulT/Souls[0]/SoulName \"[ffffff]Tiger Soul\"");
+			Assert.Contains("V_Squad/BasePropertys[3] \"525\"", s.Screen); // the list's Attack+40
 			Assert.Equal(0, s.Core.BagDataInc.getGoodsById(5102).getHeroId());
 		}
 	}

@@ -341,7 +341,9 @@ public class HeroUtil
 				}
 				good.setStrengthLevel(list[i][2].AsInt);
 			}
-			value += goodsAdds(good, type);
+			//战魂(类型 13)按 基础 + 等级 * 成长, 同 M_SoulItem; 装备宝物按 goodsAdds
+			string[] soul = good.getType() == 13 ? good.getAbilitydata().Split('|') : null;
+			value += soul == null ? goodsAdds(good, type) : (2 < soul.Length && int.Parse(soul[0]) == type ? int.Parse(soul[1]) + good.getStrengthlevel() * int.Parse(soul[2]) : 0);
 			if (good.getType() == HTYPEConst.Treasure)
 			{
 				value += treasureAdds(good, type);
