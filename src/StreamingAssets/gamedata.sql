@@ -731,8 +731,8 @@ INSERT INTO sg_switch VALUES
 (24,'Resource War',30,'The resource war unlocks at level xx.',1,'Send airships to mine and rob resources.','sys_resources');
 INSERT INTO sg_guide VALUES
 (1801,18,0,1,'The Trial Tower is open! Climb it for rich rewards.','bottomRight',1,0,'center',0,0,0,0,1),
-(1802,18,0,1,'Tap the Trial Tower to enter.','topLeft',0,1,'center',200,-100,180,180,1),
-(1803,18,2,1,'Tap Challenge to fight the first floor.','topRight',0,1,'bottom',0,120,200,90,1);
+(1802,18,0,1,'Tap the Trial Tower to enter.','topLeft',1,0,'center',0,0,0,0,1),
+(1803,18,2,1,'Tap Challenge to fight the first floor.','topRight',1,0,'center',0,0,0,0,1);
 INSERT INTO sg_createrolestring VALUES
 ('surname','["Zhuge","Sima","Xiahou","Zhao","Sun","Lu","Huang","Ma"]'),
 ('male_name','["Liang","Yun","Chao","Meng","Wei","Bo","Xun","Tong"]'),

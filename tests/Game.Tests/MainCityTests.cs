@@ -347,7 +347,9 @@ public class MainCityTests
 			Assert.Contains("V_Guide/Dialog \"The Trial Tower is open! Climb it for rich rewards.\"", s.Screen);
 			s.Click("V_Guide/BgBtn");
 			Assert.Contains("V_Guide/Dialog \"Tap the Trial Tower to enter.\"", s.Screen);
-			s.Click("V_Guide/ConfirmBtn");
+			s.Click("V_Guide/BgBtn");
+			Assert.Contains("V_Guide/Dialog \"Tap Challenge to fight the first floor.\"", s.Screen);
+			s.Click("V_Guide/BgBtn");
 			Assert.DoesNotContain("V_Guide", s.Screen);
 		}
 	}
