@@ -9,7 +9,7 @@ using Xunit;
 public class BattleTests
 {
 	// From the main screen to a stage of chapter 1 and its first difficulty's fight button.
-	static Session Stage(int point)
+	internal static Session Stage(int point)
 	{
 		Session s = new Session().LogIn();
 		s.Click("V_GameMenu/DuplicateBtn");

@@ -21,18 +21,6 @@ public class MainCityTests
 
 	static bool On(Session s, string path) { return s.Player.Find(path) != null; }
 
-	// A copy fight of chapter 1 raises the level-12 role to 13.
-	static void LevelUp(Session s)
-	{
-		s.Click("V_GameMenu/DuplicateBtn");
-		s.Shows("V_Duplicate/ScrollviewList/0/BgClick");
-		s.Click("V_Duplicate/ScrollviewList/0/BgClick");
-		s.Shows("V_CopyPoint/PointParent/point1/IconBtn");
-		s.Click("V_CopyPoint/PointParent/point1/IconBtn");
-		s.Player.Click("V_CopyPoint/TipsPanel/PointDiffObj(Clone)/Fight[0]");
-		s.Shows("V_LevelUp/Level \"13\"");
-	}
-
 	[Fact]
 	public void Main_screen_shows_red_dots_and_opens_features()
 	{
@@ -307,10 +295,9 @@ public class MainCityTests
 	[Fact]
 	public void Copy_fight_level_up_shows_the_level_up_popup()
 	{
-		using (Session s = Home())
+		using (Session s = BattleTests.Stage(1)) // its copy fight raises the level-12 role to 13
 		{
-			LevelUp(s);
-			Assert.Contains("V_FightWin/Level \"13\"", s.Screen);
+			s.Shows("V_LevelUp/Level \"13\"");
 			s.Click("V_LevelUp/ConfirmBtn");
 			Assert.DoesNotContain("V_LevelUp", s.Screen);
 			Assert.DoesNotContain("V_NewSystem", s.Screen);
@@ -320,9 +307,9 @@ public class MainCityTests
 	[Fact]
 	public void New_system_waits_for_the_fight_to_end_even_from_the_level_up_shortcuts()
 	{
-		using (Session s = Home())
+		using (Session s = BattleTests.Stage(1))
 		{
-			LevelUp(s);
+			s.Shows("V_LevelUp/Level \"13\"");
 			s.Click("V_LevelUp/ArenaBtn");
 			Assert.DoesNotContain("V_LevelUp", s.Screen);
 			Assert.DoesNotContain("V_Arena", s.Screen);
@@ -337,9 +324,9 @@ public class MainCityTests
 	[Fact]
 	public void New_system_goes_to_its_screen_and_starts_its_guide()
 	{
-		using (Session s = Home())
+		using (Session s = BattleTests.Stage(1))
 		{
-			LevelUp(s);
+			s.Shows("V_LevelUp/Level \"13\"");
 			s.Click("V_LevelUp/ConfirmBtn");
 			s.Click("V_FightWin/ConfirmBtnClick");
 			s.Click("V_NewSystem/GotoBtn");
