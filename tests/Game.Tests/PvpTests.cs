@@ -258,7 +258,7 @@ public class PvpTests
 	}
 
 	[Fact]
-	public void Own_airship_needs_a_chosen_mine_before_it_occupies_one()
+	public void Own_airship_needs_a_chosen_mine_before_it_fights_for_that_one()
 	{
 		using (Session s = Mine(Hall(30)))
 		{
@@ -268,9 +268,10 @@ public class PvpTests
 			s.Shows("No airships left today.");
 			s.Click("V_Mineral/populist2/Drop-down List/Label#2");
 			s.Shows("V_Mineral/reminedNum \"Airships left: 3\"");
+			Assert.Contains("V_Mineral/profit \"Income: 43200[ffff00]Copper\"", s.Screen);
 			Assert.DoesNotContain("Drop-down List", s.Screen);
 			s.Click("V_Mineral/button3");
-			s.Shows("V_OccupyFightWin/Comfirm [click]");
+			s.Shows("V_OccupyFightLost/Comfirm [click]");
 			Assert.DoesNotContain(s.Logs, l => l.StartsWith("Exception"));
 		}
 	}
