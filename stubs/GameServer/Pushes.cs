@@ -1,4 +1,5 @@
-// Stand-in for the game's servers: the pushes that follow an action (a chat line, a guild copy team's news), as the area server sends them.
+// Stand-in for the game's servers: the pushes that follow an action (a chat line, a guild copy team's news, the guild war's news), as the area server sends them.
+using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json.Nodes;
@@ -7,6 +8,8 @@ public partial class GameServer
 {
 	// The fighters of each captain's guild copy team.
 	readonly Dictionary<string, JsonArray> teams = new Dictionary<string, JsonArray>();
+	// Each role's guild war (46-1) as its attacks (46-5) left it.
+	readonly Dictionary<string, JsonObject> wars = new Dictionary<string, JsonObject>();
 
 	// The team's answers carry its fighters as they stand: created (43-3), joined (43-8 invite, 43-18 hire), ordered (43-9), left (43-4, 43-6).
 	JsonNode Team(string user, string code, JsonObject data, JsonNode file)
@@ -33,6 +36,9 @@ public partial class GameServer
 				case "43-4": case "43-6":
 					teams.Remove(user ?? "");
 					break;
+				case "46-1":
+					if (wars.TryGetValue(user ?? "", out var war)) return war.DeepClone();
+					break;
 			}
 			if ((code == "43-9" || code == "43-12") && team != null && file?["teamcopyteaminfo"] is JsonObject info)
 				info["fightuserlist"] = team.DeepClone();
@@ -44,7 +50,8 @@ public partial class GameServer
 		file is JsonObject f ? f.Where(kv => kv.Value is JsonArray).SelectMany(kv => kv.Value.AsArray()) : Enumerable.Empty<JsonNode>();
 
 	// The pushes that follow an answer: a chat line comes back on the channel; a fighter who joins a guild copy team, and the
-	// team's fight result, are told to its captain.
+	// team's fight result, are told to its captain; a guild war attack's news (the boss's HP, the damage, the fight's line, the
+	// beaten enemy gone) is told to the guild.
 	void Follow(Conn conn, string code, JsonObject data)
 	{
 		JsonNode push = null;
@@ -66,6 +73,24 @@ public partial class GameServer
 			{
 				head = "Socket_43_3";
 				push = new JsonObject { ["team_copy_team_id"] = S(data?["team_copy_team_id"]) };
+			}
+			else if (code == "46-5" && (wars.GetValueOrDefault(conn.User) ?? Answer(conn.User, "46-1", null)) is JsonObject war
+				&& Lists(Answer(conn.User, "46-3", null)).FirstOrDefault(u => S(u["id"]) == S(data?["user_id"])) is JsonNode enemy)
+			{
+				head = "Socket_46_1";
+				var fight = Answer(conn.User, "46-5", data)["fightdata"];
+				int damage = N(fight["damage"]);
+				var hp = S(war["teamfightinfo"]["outstatus"]) == "normal" ? "outhp" : "inhp";   // the boss, then the base
+				war["teamfightinfo"][hp] = Math.Max(N(war["teamfightinfo"][hp]) - damage, 0).ToString();
+				war["userteamfight"]["damage"] = (N(war["userteamfight"]["damage"]) + damage).ToString();
+				var line = new JsonObject { ["winner_user_id"] = S(fight["result"]) == "true" ? conn.User : S(enemy["id"]), ["attacker_user_id"] = conn.User,
+					["attacker_nickname"] = S(role["nickname"]), ["defender_user_id"] = S(enemy["id"]), ["defender_nickname"] = S(enemy["nickname"]),
+					["type"] = "1", ["damage"] = damage.ToString(), ["deathdamage"] = "0" };
+				war["loglist"].AsArray().Add(line.DeepClone());
+				wars[conn.User] = war;
+				push = war.DeepClone();
+				push["loglist"] = new JsonArray(line);
+				if (S(fight["result"]) == "true") push["armylist"] = new JsonArray(new JsonObject { ["id"] = S(enemy["id"]), ["type"] = S(enemy["type"]), ["action"] = "delete" });
 			}
 		}
 		if (head != null) Send(conn, head, Ok(push).ToJsonString(Js));

@@ -459,11 +459,11 @@ public class GuildTests
 			s.Shows("V_Battle/EnemyContentMc/V_FightCard/NameLabel \"Cao Ren\"");
 			s.Shows("V_FriendPvPWin/Comfirm [click]");
 			s.Click("V_FriendPvPWin/Comfirm");
-			s.Shows("V_GangFight/HPValue \"64000 / 100000\"");
-			Assert.Contains("V_GangFight/BossName \"Wei Vanguard's boss\"", s.Screen);
-			Assert.Contains("V_GangFight/SEPanelNode/V_GangEnemyItem/PlayerName \"Cao Ren\"", s.Screen);
-			s.Server.Push("10001", "Socket_46_1", "{\"code\":0,\"content\":" + Data(s, "46-1", "\"64000\">\"62800\"").Replace("\n", "") + "}");
 			s.Shows("V_GangFight/HPValue \"62800 / 100000\"");
+			Assert.Contains("V_GangFight/BossName \"Wei Vanguard's boss\"", s.Screen);
+			Assert.Contains("V_GangFight/MyHitValue \"My damage: [ff0000]2400\"", s.Screen);
+			Assert.Contains("V_GangFight/SEPanelNode/V_GangEnemyItem/PlayerName \"Xu Huang\"", s.Screen);
+			Assert.DoesNotContain("V_GangEnemyItem/PlayerName \"Cao Ren\"", s.Screen);
 		}
 	}
 
