@@ -218,6 +218,7 @@ public partial class GameServer
 		file = Items(conn.User, code, data, file);
 		file = Team(conn.User, code, data, file);
 		file = SignUp(conn.User, code, data, file);
+		file = Arena(conn.User, code, data, file);
 		JsonObject env;
 		if (!signed) env = Error(BadSign);
 		else if (file == null) env = Error(Refused);

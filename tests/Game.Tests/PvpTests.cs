@@ -42,6 +42,7 @@ public class PvpTests
 			s.Click("V_Arena/Grid/ArenaItem(Clone)/FightBtn");
 			s.Shows("V_PvpWin/EnemyName \"Zhou Yu\"");
 			s.Click("V_PvpWin/ConfirmBtn");
+			s.Shows("V_Arena/CurLeaveTime \"Challenges left: 3\"");
 			s.Shows("V_Arena/Grid/ArenaItem(Clone)#2/FightBtn");
 			s.Click("V_Arena/Grid/ArenaItem(Clone)#2/FightBtn");
 			s.Shows("V_PvpLose/EnemyName \"Lu Bu\"");
