@@ -62,6 +62,7 @@ public partial class GameServer
 			if (code == "15-2" && role != null && Read("php/11-1")?["userinfo"]?.DeepClone() is JsonObject ui)
 			{
 				head = "Socket_15_2";
+				ui["hero_id"] = S(squads.GetValueOrDefault(conn.User)?.Values.FirstOrDefault(h => S(h["position"]) == "0")?["hero_id"]);   // the lead hero: the icon's colour
 				push = new JsonArray(new JsonObject { ["type"] = S(data?["type"]), ["user_id"] = conn.User, ["content"] = S(data?["content"]), ["userinfo"] = User(ui, role) });
 			}
 			else if ((code == "43-8" || code == "43-18") && teams.TryGetValue(conn.User ?? "", out var team))
