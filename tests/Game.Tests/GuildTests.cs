@@ -1,5 +1,4 @@
 using System.IO;
-using UnityEngine;
 using Xunit;
 
 // Jobs 70-84: guild list/create/join, hall, members, management, message board, log, building, shop, worship,
