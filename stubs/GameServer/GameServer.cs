@@ -219,6 +219,7 @@ public partial class GameServer
 		file = Team(conn.User, code, data, file);
 		file = SignUp(conn.User, code, data, file);
 		file = Arena(conn.User, code, data, file);
+		file = War(conn.User, code, file);
 		JsonObject env;
 		if (!signed) env = Error(BadSign);
 		else if (file == null) env = Error(Refused);
@@ -226,7 +227,7 @@ public partial class GameServer
 		else env = Ok(file);
 		lock (sync)
 		{
-			var role = Roles().FirstOrDefault(u => S(u["id"]) == conn.User);
+			var role = Role(conn.User);
 			if (role != null && env["content"] is JsonObject content) Level(code, role, content);
 		}
 		var ok = env["code"].ToString() == "0";
@@ -328,6 +329,7 @@ public partial class GameServer
 	bool InvitePending() => InviteCode != "" && !inviteAccepted;
 	JsonNode Area(string id) => areas["arealist"].AsArray().FirstOrDefault(a => S(a["id"]) == id);
 	IEnumerable<JsonNode> Roles() => areas["arealist"].AsArray().SelectMany(a => a["userlist"].AsArray());
+	JsonNode Role(string id) => Roles().FirstOrDefault(u => S(u["id"]) == id);
 	static string S(JsonNode n) => n?.ToString();
 	static JsonObject Ok(JsonNode content) => new JsonObject { ["code"] = 0, ["content"] = content };
 	static JsonObject Error(int code) => new JsonObject { ["code"] = code, ["content"] = new JsonObject() };

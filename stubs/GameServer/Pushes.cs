@@ -36,14 +36,17 @@ public partial class GameServer
 				case "43-4": case "43-6":
 					teams.Remove(user ?? "");
 					break;
-				case "46-1":
-					if (wars.TryGetValue(user ?? "", out var war)) return war.DeepClone();
-					break;
 			}
 			if ((code == "43-9" || code == "43-12") && team != null && file?["teamcopyteaminfo"] is JsonObject info)
 				info["fightuserlist"] = team.DeepClone();
 			return file;
 		}
+	}
+
+	// A role's guild war (46-1) as its attacks left it.
+	JsonNode War(string user, string code, JsonNode file)
+	{
+		lock (sync) return code == "46-1" && wars.TryGetValue(user ?? "", out var war) ? war.DeepClone() : file;
 	}
 
 	static IEnumerable<JsonNode> Lists(JsonNode file) =>
@@ -58,7 +61,7 @@ public partial class GameServer
 		string head = null;
 		lock (sync)
 		{
-			var role = Roles().FirstOrDefault(u => S(u["id"]) == conn.User);
+			var role = Role(conn.User);
 			if (code == "15-2" && role != null && Read("php/11-1")?["userinfo"]?.DeepClone() is JsonObject ui)
 			{
 				head = "Socket_15_2";

@@ -1,6 +1,5 @@
 // Stand-in for the game's servers: the tournaments as a role finds them after its sign-up (the PK seat it took, the cross-server entry), its PK challenges, the arena's tries after its fights.
 using System.Collections.Generic;
-using System.Linq;
 using System.Text.Json.Nodes;
 
 public partial class GameServer
@@ -20,7 +19,7 @@ public partial class GameServer
 				var pk = Answer(user, "34-1", null)?["championshipinfo"]?["final32user"] as JsonArray;
 				if (pk != null && index < pk.Count && S(pk[index]) == "0") seats[user] = index;   // a free seat: signed up, no fight
 				else if (file?["content"]?["battleuserlist"] is JsonArray fighters)   // a challenge: the role that sent it is the challenger
-					fighters[0] = new JsonObject { ["user_id"] = user, ["userinfo"] = new JsonObject { ["nickname"] = S(Roles().First(u => S(u["id"]) == user)["nickname"]) } };
+					fighters[0] = new JsonObject { ["user_id"] = user, ["userinfo"] = new JsonObject { ["nickname"] = S(Role(user)["nickname"]) } };
 			}
 			else if (code == "47-2" && file != null) entrants.Add(user);
 			else if (code == "34-1" && seats.TryGetValue(user ?? "", out index)) file["championshipinfo"]["final32user"][index] = user;
