@@ -13,7 +13,7 @@ public class FightParseState_delete_after : FightParseStateBase
 
     public override void run()
     {
-        _sec = float.Parse(_parent.get_next_word());
+        _sec = float.Parse(_parent.get_next_word(), System.Globalization.CultureInfo.InvariantCulture);
 
 
         command();
