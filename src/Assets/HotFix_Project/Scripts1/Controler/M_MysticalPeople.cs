@@ -45,7 +45,7 @@ public class M_MysticalPeople : ModelBase {
 	private void sendMessage() {
 		JSONNode reqJson = new JSONClass ();
 		reqJson ["code"] = "38-5";
-		reqJson ["data"] ["type "] = "1";
+		reqJson ["data"] ["type"] = "1";
 		_root.NetProxyInc.send_to_socket_php (reqJson);
 	}
 
