@@ -190,6 +190,7 @@ public class M_LimitLottery : ModelBase
 		{
 				if (freeTimes == 0) {
 						Viewer.FreeTimes.text = _root.getLanguageByCode (10577);                        //本次免费
+						freeStatus = true;
 						CancelInvoke ("freeTimesCountDown");
 				} else {
 						Viewer.FreeTimes.text = _root.getLanguageByCode (10576) + StringUtil.getFormatTime (freeTimes); //距离下次免费：
