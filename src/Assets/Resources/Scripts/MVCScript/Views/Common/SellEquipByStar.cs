@@ -17,7 +17,7 @@ public class SellEquipByStar : MonoBehaviour {
 	public void init(MainCore _root)
 	{
 		this._root = _root;
-        returnBtn.onClick.Add(new EventDelegate(this, "on_confirm_Click",new EventData(this, null)));
+        returnBtn.onClick.Add(new EventDelegate(this, "on_Return_Click",new EventData(this, null)));
         allBtn.onClick.Add(new EventDelegate(this, "on_all_Click",new EventData(this, null)));
         confirmBtn.onClick.Add(new EventDelegate(this, "on_confirm_Click",new EventData(this, null)));
     }
@@ -32,6 +32,11 @@ public class SellEquipByStar : MonoBehaviour {
 	//返回
 	private void on_Return_Click(EventData e)
 	{
+		if(markTag == 2)
+		{
+			Destroy(gameObject);
+			return;
+		}
 		(_root.MVCManagerInc.get_model ("C_EquipSell") as M_EquipSell).onSellEquipByStarClose();
     }
     
