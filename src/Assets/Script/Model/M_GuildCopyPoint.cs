@@ -538,6 +538,9 @@ public class M_GuildCopyPoint : ModelBase
             EventCenter.instance().remove(this, "Php_43_9");
             EventCenter.instance().remove(this, "Php_43_18");
             EventCenter.instance().remove(this, "Php_43_19");
+            EventCenter.instance().remove(this, "Socket_43_4");
+            EventCenter.instance().remove(this, "Socket_43_2");
+            EventCenter.instance().remove(this, "Socket_43_3");
         }
         else
         {
