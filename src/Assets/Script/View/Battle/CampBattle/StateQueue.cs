@@ -37,7 +37,7 @@ public class StateQueue<T> : MonoBehaviour {
 
     public bool isFull()
     {
-        if (front != -1) return false;
+        if (front == -1) return (rear + 1) % MAX_SIZE == MAX_SIZE - 1;
         return (rear + 1) % MAX_SIZE == front;
     }
 
