@@ -460,7 +460,7 @@ public class M_CrossServerFight : ModelBase
                         InvokeRepeating("timerCount", 0f, 1.0f);
                     }
                 }
-                else
+                else if (round > 1 || roundTime < 0)
                 {
                     StartCoroutine(BringResult());
                 }
