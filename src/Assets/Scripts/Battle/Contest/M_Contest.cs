@@ -43,6 +43,7 @@ public class M_Contest : ModelBase
 		EventCenter.instance ().remove (this,"Php_39_1");
 		EventCenter.instance ().remove (this,"Php_39_2");
 		EventCenter.instance ().remove (this,"Php_39_4");		
+		EventCenter.instance ().remove (this,"Php_39_6");
 		SceneConfig.instance().ReleaseTexture("Contest");
 	}
 	
@@ -408,6 +409,7 @@ public class M_Contest : ModelBase
 		JSONNode jsonPurse = jsonData["content"]["purse"];
 		freeTimesRemain = jsonAssaultData["remainchallengenums"].AsInt;
 		buyTimesRemain =  jsonAssaultData["remainbuynums"].AsInt;
+		buyTimesHas++;
 		string gold = jsonPurse["gold"].Value;
 		Viewer.UserInfo[2].text = gold;
 		_root.RefreshPurse (jsonPurse);
