@@ -20,6 +20,7 @@ public class M_Chat : ModelBase
     private int feedCurrentTab;  //当前分卡
     private int feedType;
     private string[] feedTypeStr = {"ask", "bug", "complaint", "advice"};
+    private List<Transform> feedItemList = new List<Transform>();
 
     private string champion_team_id;
     private string champion_nickname;
@@ -127,7 +128,10 @@ public class M_Chat : ModelBase
                 }
             }
         }
-        setChatList();
+        if (currentTab < 3)
+        {
+            setChatList();
+        }
     }
 
     //发送聊天
@@ -366,6 +370,12 @@ public class M_Chat : ModelBase
 
     private void setFeedItems(JSONArray feedlist)
     {
+        for (int i = 0; i < feedItemList.Count; i++)
+        {
+            GameObject.Destroy(feedItemList[i].gameObject);
+        }
+        feedItemList.Clear();
+
         int len = feedlist.Count;
         string username = _root.UserInfo["nickname"];
         string replyName = _root.getLanguageByCode(10087);
@@ -393,6 +403,7 @@ public class M_Chat : ModelBase
     private int createFeedItem(Transform parentMc, int _offset_y, string title, string content)
     {
         Transform itemMc = Instantiate(Viewer.FeedItem) as Transform;
+        feedItemList.Add(itemMc);
         itemMc.parent = parentMc;
         itemMc.localPosition = new Vector3(0, (float)_offset_y, 0);
         itemMc.localScale = Vector3.one;
