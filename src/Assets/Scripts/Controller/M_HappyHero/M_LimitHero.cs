@@ -85,8 +85,14 @@ public class M_LimitHero : ModelBase {
 		setActivityTime(startTime,endTime);
 		CancelInvoke ("remainCountTime");
 		CancelInvoke ("freeCountTime");
-		InvokeRepeating("remainCountTime",0,1);
-		InvokeRepeating("freeCountTime",0,1);
+		if (remainTime > 0)
+			InvokeRepeating("remainCountTime",0,1);
+		else
+			Viewer.RemainTime.text = _root.getLanguageByCode(10257);
+		if (freeTime > 0)
+			InvokeRepeating("freeCountTime",0,1);
+		else
+			Viewer.FreeTime.text = string.Empty;
 		//ranklist
 		//我的排名
 		string rank = (string)jsonContent["ranklist"]["my"]["rank"];
@@ -107,6 +113,7 @@ public class M_LimitHero : ModelBase {
 		Viewer.GetFiveStarts.text = getFiveStarts;
 		//活动英雄
 		string rewardDataStr = (string)jsonContent["rewarddata"];
+		heroInfosList.Clear();
 		addTexturNames(rewardDataStr);
 		//充值英雄获得
 		if(tag =="2" || tag =="3")
@@ -142,7 +149,12 @@ public class M_LimitHero : ModelBase {
 		}else 
 		{
 			//点将首页
+			if (middleHero != null)
+			{
+				Destroy(middleHero.gameObject);
+			}
 			middleHero = instantiateHero(1);
+			heroIndex = 0;
 			initHeroInfo(0, middleHero);
 		}
 				
