@@ -33,6 +33,7 @@ public class M_Login : ModelBase {
 
     public void clean_data() {
         AreaData = null;
+        lastLoginData = null;
         Viewer.LastLogin.text = string.Empty;
         Viewer.LastLoginTag.gameObject.SetActive(false);
     }
