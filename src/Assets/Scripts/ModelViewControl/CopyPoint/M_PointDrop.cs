@@ -91,7 +91,7 @@ public class M_PointDrop : ModelBase
         JSONArray _jArr = _q.GetAllData();
         _q.Release();
 
-        _sql = "SELECT name FROM sg_point WHERE id in(" + _safeIds + ") ORDER BY copy_id DESC";
+        _sql = "SELECT name FROM sg_point WHERE id in(" + _safeIds + ") GROUP BY copy_id ORDER BY copy_id DESC";
         _q = new SQLiteQuery(_root.ConnDBInc.DB, _sql);
         JSONArray _j2Arr = _q.GetAllData();
         _q.Release();
