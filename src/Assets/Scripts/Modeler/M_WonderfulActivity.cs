@@ -52,7 +52,10 @@ public class M_WonderfulActivity : ModelBase
         this.getOpenList(_jsonArray);
         this.initItmeList();
         if (this.isRetrun == false)
-            this.selectActivity(this.jsonList[0]["id"]);
+        {
+            if (this.jsonList.Count > 0)
+                this.selectActivity(this.jsonList[0]["id"]);
+        }
         else
         {
             var index = this.getIndexById(this.retrunId);
