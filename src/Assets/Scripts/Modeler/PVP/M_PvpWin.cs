@@ -234,7 +234,7 @@ public class M_PvpWin : ModelBase
 		public void on_detail_click (EventData e)
 		{
 				int index = int.Parse (e.Name);
-				if (itemType [index].Equals ("3")) {// 类型是物品时，显示物品详细信息
+				if ("3".Equals (itemType [index])) {// 类型是物品时，显示物品详细信息
 						var c = new C_PropItemTips ();
 						this._root.MVCManagerInc.add_control ("C_PropItemTips", c);
 						c.Modeler.setInfo (rewardsInfos [index]);
