@@ -40,6 +40,7 @@ public class M_FashionListItem : ModelBase {
     //接受指令18-11回调
     public void Php_18_11(EventData e) {
     	if (mark == 1) {	//仅仅是在点击脱下按钮时有效
+    		mark = 0;
     		JSONNode msg = (e.Data as JSONNode) ["content"];
     		JSONNode dressAfter = msg["herolist"][0];
     		m_FashionData.setIsEquinping(false);
