@@ -17,8 +17,8 @@ public class M_GrabFightLost : ModelBase
         Viewer.FightReplay.onClick.Add(new EventDelegate(this, "on_click", new EventData(this, "FightReplay")));
         Viewer.Comfirm.onClick.Add(new EventDelegate(this, "on_click", new EventData(this, "Comfirm")));
 
-        EventCenter.instance().asyn_add(this, "Php_18-20");
-        EventCenter.instance().asyn_add(this, "Php_18-20_error");
+        EventCenter.instance().asyn_add(this, "Php_18_20");
+        EventCenter.instance().asyn_add(this, "Php_18_20_error");
 	}
 
     JSONNode SelectPointData;
@@ -120,11 +120,15 @@ public class M_GrabFightLost : ModelBase
     
        
 	public void Php_18_20_error(EventData e) {
-	
+		if(! viewOtherSquadListen)
+			return;
+		viewOtherSquadListen = false;
+		onViewOtherSquadClose();
 	}
 
 	public void Destroy () {
 		EventCenter.instance().remove(this, "Php_18_20");
+		EventCenter.instance().remove(this, "Php_18_20_error");
 	}
 	
 }
