@@ -396,12 +396,12 @@ public class M_FriendsMain : ModelBase
 		}
 		if(PowerPage == 1)
 		{
-			friendList[2] =PhpBack ["endurancelist"] as SimpleJSON.JSONArray;
+			friendList[2] =(PhpBack ["endurancelist"] as SimpleJSON.JSONArray) ?? new SimpleJSON.JSONArray ();
 		}
 		else
 		{
 			SimpleJSON.JSONArray Temp = PhpBack ["endurancelist"] as SimpleJSON.JSONArray;
-			for(int i =0; i< Temp.Count; i++)
+			for(int i =0; Temp != null && i< Temp.Count; i++)
 			{
 				friendList[2].Add(Temp[i]);
 			}
