@@ -239,8 +239,19 @@ public class M_CommonIconSelect : ModelBase{
 	private string splitFashionJson(string oldStr, int gender)
 	{
 		gender = (gender == 0) ? 1 : 0;
-		string oldStr1 = oldStr.Split(","[0])[gender];
-		string newStr = oldStr1.Split("|"[0])[1];
+		if (string.IsNullOrEmpty(oldStr)) {
+			return oldStr;
+		}
+		string[] parts = oldStr.Split(","[0]);
+		if (parts.Length <= gender) {
+			return oldStr;
+		}
+		string oldStr1 = parts[gender];
+		string[] subParts = oldStr1.Split("|"[0]);
+		if (subParts.Length < 2) {
+			return oldStr;
+		}
+		string newStr = subParts[1];
 		return newStr;
 	}
 	
