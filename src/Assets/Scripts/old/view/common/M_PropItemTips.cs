@@ -55,7 +55,7 @@ public class M_PropItemTips : ModelBase{
 		Viewer.Icon.spriteName = info["icon1"];
 		Viewer.Num.text = info["count"];
 		
-		Viewer.IconBg.spriteName = ColorBgUtil.getBgColor1ByIndex(m_good.getColor());
+		Viewer.IconBg.spriteName = ColorBgUtil.getBgColor1ByIndex(m_good != null ? m_good.getColor() : info["color"].AsInt);
 		Viewer.Name.text = ColorBgUtil.getNameColorBgIndex(info["color"].AsInt) + info["name"];
 		Viewer.Intro.text = info["intro"];
 	}
