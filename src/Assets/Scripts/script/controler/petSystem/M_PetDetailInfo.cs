@@ -242,7 +242,7 @@ public class M_PetDetailInfo : ModelBase {
 				}else if(_talentLength == 6){
 					talentPic = Viewer.SixPic;
 					talentWord = Viewer.SixWord;
-					talentActived = Viewer.FourActived;
+					talentActived = Viewer.SixActived;
 				}
 				setTalentSkillsTextAndColor(talentPic, talentWord, i, _talentLength, result1);
 			}
