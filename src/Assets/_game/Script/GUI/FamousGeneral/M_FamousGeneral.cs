@@ -540,18 +540,18 @@ public class M_FamousGeneral : ModelBase {
 
 	private void refreshHeroFeedData(string starlevel)
 	{
-		if (_root.HeroFeedArray != null && _root.HeroFeedArray.Count > 0) {
+		if (_root.HeroFeedArray == null) {
+						_root.HeroFeedArray = new JSONArray ();
+		}
 						for (int i = 0; i < _root.HeroFeedArray.Count; i++) {
 								if (_root.HeroFeedArray [i] ["star_id"].AsInt == heroId) {
 										_root.HeroFeedArray [i] ["starlevel"].Value = starlevel;
-										break;
+										return;
 								}
 						}
-		} else {
 						JSONNode hero = new JSONClass ();
 						hero ["star_id"] = heroId.ToString ();
 						hero ["starlevel"] = starlevel;
 						_root.HeroFeedArray.Add (hero);
-				}
 	}
 }
