@@ -233,12 +233,13 @@ public class M_GuildCreate : ModelBase
             return;
         }   
         Transform wrap = Viewer.Wrap.transform;
+        int start = controlList.Count;
         for (int i = 0; i < n; i++)
         {
             Transform item = UnityEngine.Object.Instantiate(Viewer.GuildCreateItem) as Transform;
-            item.name = (i + 1).ToString();
+            item.name = (start + i + 1).ToString();
             item.parent = wrap;
-            item.localPosition = new Vector3(0, -i, 0);
+            item.localPosition = new Vector3(0, -(start + i) * Viewer.Wrap.itemSize, 0);
             item.localScale = Vector3.one;
             C_GuildCreateItem c = new C_GuildCreateItem();
             c.Build(item.gameObject, transform);
@@ -246,9 +247,9 @@ public class M_GuildCreate : ModelBase
             controlList.Add(c);
         }
         Viewer.MoreBtn.transform.parent = Viewer.Wrap.transform;
-        Viewer.MoreBtn.transform.localPosition = new Vector3(0, -n, 0);
+        Viewer.MoreBtn.transform.localPosition = new Vector3(0, -(start + n) * Viewer.Wrap.itemSize, 0);
         Viewer.Wrap.minIndex = 1;
-        Viewer.Wrap.maxIndex = n + 1;
+        Viewer.Wrap.maxIndex = start + n + 1;
         Viewer.Wrap.SortBasedOnScrollMovement();
 
         if (nowPage > 1)
