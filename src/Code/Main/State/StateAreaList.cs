@@ -60,7 +60,7 @@ public class StateAreaList : StateBase
 				if (areaList[i]["userlist"][j]["id"].Value == _Data["id"].Value)
 				{
 					select_area(areaList[i]);
-					select_user(_Data);
+					select_user(areaList[i]["userlist"][j]);
 					return;
 				}
 			}
