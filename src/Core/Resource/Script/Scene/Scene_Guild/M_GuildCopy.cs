@@ -125,6 +125,8 @@ public class M_GuildCopy : ModelBase
 			itemNum = 1;
 
 			SimpleJSON.JSONNode node= _root.getData ("sg_teamcopy", nextCopyId);
+			if (null != node)
+			{
 			SimpleJSON.JSONNode newCopy=new SimpleJSON.JSONClass();
 			newCopy["id"]="0";
 			newCopy["team_id"]="0";
@@ -147,6 +149,11 @@ public class M_GuildCopy : ModelBase
 			item.Build(trans.gameObject, transform);
 			item.Modeler.initData(newCopy, _root.GuildInfo["teaminfo"]["copylevel"].AsInt);
 			itemList.Add(item);
+			}
+			else
+			{
+				itemNum = 0;
+			}
 			 
 
 			initnodelist();
