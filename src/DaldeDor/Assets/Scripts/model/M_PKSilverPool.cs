@@ -77,7 +77,7 @@ public class M_PKSilverPool : ModelBase
 			}
 		}
 		string currentName = (string)championName;
-		if(currentName == "null")
+		if(currentName == "null" || championName.Count == 0)
 		{
 			(Viewer.ChampionNameLevel.transform as Transform).active = false;
 			Viewer.ContinueWinTimes.text = string.Empty;
