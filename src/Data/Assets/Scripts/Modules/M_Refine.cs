@@ -284,6 +284,8 @@ public class M_Refine : ModelBase
 			{
 				index = selectIndexList[i];
 				
+				(dataList[1 - currentTab, selectCurrentTab][0] as List<Hero>).Remove(datas[index]);
+				
 				datas.RemoveAt(index);
 			}					
 		}
@@ -294,6 +296,8 @@ public class M_Refine : ModelBase
 			for(int i = length - 1; i >= 0; i--)
 			{
 				index = selectIndexList[i];
+				
+				(dataList[1 - currentTab, selectCurrentTab][0] as List<Goods>).Remove(datas[index]);
 				
 				datas.RemoveAt(index);
 			}
