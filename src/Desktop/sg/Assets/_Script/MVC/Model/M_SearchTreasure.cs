@@ -162,7 +162,7 @@ public class M_SearchTreasure : ModelBase
 	{
 		DateTime _time1970 = new DateTime(1970, 1, 1, 0, 0, 0, 0);
 		DateTime _shortTime = _time1970.AddSeconds(_time);
-		return _shortTime.Date.ToString("yy-MM-dd hh:mm:ss");
+		return _shortTime.ToString("yy-MM-dd HH:mm:ss");
 	}
 
 	private void TimerCount()
