@@ -177,6 +177,12 @@ public class M_Mineral : ModelBase {
 		EventCenter.instance().remove(this, "Php_29_11");
 		EventCenter.instance().remove(this, "Php_11_1");
 		EventCenter.instance().remove(this, "Socket_29_1");
+		EventCenter.instance().remove(this, "Show");
+		EventCenter.instance().remove(this, "ShowTime");
+		EventCenter.instance().remove(this, "ShowSocketId");
+		EventCenter.instance().remove(this, "UserFlyingId");
+		EventCenter.instance().remove(this, "ShowLocation");
+		EventCenter.instance().remove(this, "Hide");
 	}
 	
 	/************************************************************************/
