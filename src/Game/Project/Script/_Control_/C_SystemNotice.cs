@@ -188,7 +188,7 @@ public class M_SystemNotice : ModelBase
 		}
 
 		fixedcount ++;
-		if(fixedcount == 30 && NoticeArr.Count<1)
+		if(fixedcount >= 30 && NoticeArr.Count<1)
 		{
 			fixedcount = 0;
 			JSONNode noder = new JSONClass();
