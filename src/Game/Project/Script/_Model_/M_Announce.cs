@@ -34,6 +34,7 @@ public class M_Announce : ModelBase
            		Transform item=Instantiate(Viewer.Item) as Transform;
            		item.parent=Viewer.ScrollView;
            		item.localScale=Vector3.one;
+           		item.localPosition=new Vector3(0,mHeitht,0);
            		LabelItem controler=(item.GetComponent("LabelItem") as LabelItem);
            		mHeitht-=controler.SetInfo(value,i);
            		controlList.Add(controler);
