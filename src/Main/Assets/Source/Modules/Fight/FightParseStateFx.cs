@@ -160,7 +160,7 @@ public class FightParseState_fx : FightParseStateBase {
 			case "diaobao":
 				fx.DiaoBaoPicName = _parent.get_next_word();
 				fx.SkillName = _parent.get_next_word();
-				_parent.stack_pop_num(3);
+				_parent.stack_pop_num(4);
 				break;
 			
 			case "delay":
