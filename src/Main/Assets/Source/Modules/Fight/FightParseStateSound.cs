@@ -30,7 +30,7 @@ public class FightParseState_sound : FightParseStateBase {
 				break;
 
 			case "delay":
-				music.DelayTime = float.Parse(_parent.get_next_word());
+				music.DelayTime = float.Parse(_parent.get_next_word(), System.Globalization.CultureInfo.InvariantCulture);
 				_parent.stack_pop_num(3);
 				break;
 		}
