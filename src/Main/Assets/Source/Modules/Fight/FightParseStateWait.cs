@@ -1,11 +1,12 @@
 using UnityEngine;
+using System.Globalization;
 
 // "wait 0.4"
 public class FightParseState_wait : FightParseStateBase {
 	private float _sec;
 	
 	public override void run(){
-		_sec = float.Parse(_parent.get_next_word());
+		_sec = float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture);
 		command();
 		_parent.stack_pop_num(2);
 		_parent.stack_push("nil");
