@@ -200,7 +200,7 @@ public class M_Shop : ModelBase
 		int vipLevel = _root.UserInfo["vip"].AsInt;
 		for(int i=0; i<glen; i++)
 		{
-			if(vipLevel >= giftDatas[i]["needvip"].AsInt && (giftDatas[i]["maxbuynums"].AsInt - giftDatas[i]["maxbuynums"].AsInt) > 0)
+			if(vipLevel >= giftDatas[i]["needvip"].AsInt && (giftDatas[i]["maxbuynums"].AsInt - giftDatas[i]["buynums"].AsInt) > 0)
 			{
 				giftNums ++;
 			}
