@@ -403,7 +403,7 @@ public class M_PeopleInfo : ModelBase {
 				}
 				break;
 			default:
-				if(_root.GuildInfo["teaminfo"] != null &&  _root.GuildInfo["teaminfo"]["id"].AsInt == _content["teaminfo"].AsInt){
+				if(_root.GuildInfo != null && _root.GuildInfo["teaminfo"] != null &&  _root.GuildInfo["teaminfo"]["id"].AsInt == _content["teaminfo"]["id"].AsInt){
 					_root.GuildInfo["teaminfo"] = _content["teaminfo"];
 				}
 				break;
