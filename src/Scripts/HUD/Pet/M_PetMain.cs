@@ -544,8 +544,9 @@ public class M_PetMain : ModelBase {
     private void mainInvoke()
     {
 		for(int i = 0; i < StartGroup.Length; i++) {
-			if(NeedGroup[i] == 0) return;
+			if(NeedGroup[i] == 0) continue;
 			if(NeedGroup[i] - Time.realtimeSinceStartup + StartGroup[i] - PassGroup[i] < 0f) {
+				NeedGroup[i] = 0;
 				petInfoRequest();
             }
         }
