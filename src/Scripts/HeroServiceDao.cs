@@ -352,6 +352,7 @@ public class HeroServiceDao {
                 _dic["normalskillname"] = _sp.GetString("name");
                 _dic["normalskillintro"] = _sp.GetString("intro");
             }
+            _sp.Release();
             _sql = "SELECT * FROM sg_skill WHERE id = " + sqlIds(hero.getAngryskill());
             _sp = new SQLiteQuery(root.ConnDBInc.DB, _sql);
             if (_sp.Step()) {
