@@ -49,14 +49,16 @@ public class M_FightCard : ModelBase {
 	public virtual void buff_fx_delete(string fxName){
 		if (Buff.ContainsKey(fxName)) {
 			Buff [fxName].Controler.Destroy();
+			Buff.Remove(fxName);
 		}
 	}
 
 	public virtual void buff_fx_clear(string fxNames){
-		var ks = Buff.Keys;
+		var ks = new List<string>(Buff.Keys);
 		foreach(var k in ks){
 			if (fxNames.IndexOf(k) == -1) {
 				Buff[k].Controler.Destroy();
+				Buff.Remove(k);
 			}
 		}
 	}
