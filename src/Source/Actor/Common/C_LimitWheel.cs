@@ -16,4 +16,10 @@ public class C_LimitWheel : ControlBase
 		Modeler.Viewer = Viewer;
 		Modeler.init ();
 	}
+
+	public override void Destroy()
+	{
+		Modeler.Destroy();
+		base.Destroy();
+	}
 }
