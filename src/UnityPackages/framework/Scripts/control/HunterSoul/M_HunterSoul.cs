@@ -371,12 +371,13 @@ public class M_HunterSoul : ModelBase
         int color = 0;
         for (int i = 0;i<soulItems.Count;i++)
         {
+            int soulIndex = addSoulId.Count;
             addSoulId.Add(0);
-            addSoulId[i] = content["rewards"]["itemlist"][i]["id"].AsInt;
-            StartCoroutine(addSoulItem(i));
+            addSoulId[soulIndex] = content["rewards"]["itemlist"][i]["id"].AsInt;
+            StartCoroutine(addSoulItem(soulIndex));
 
-            strResult = _root.BagDataInc.getGoodsById(addSoulId[i]).getName();
-            color = _root.BagDataInc.getGoodsById(addSoulId[i]).getColor();
+            strResult = _root.BagDataInc.getGoodsById(addSoulId[soulIndex]).getName();
+            color = _root.BagDataInc.getGoodsById(addSoulId[soulIndex]).getColor();
             strResult = ColorBgUtil.getNameColorBgIndex(color) + strResult + "[-]";
             if(i == (soulItems.Count-1))
             {
@@ -427,11 +428,12 @@ public class M_HunterSoul : ModelBase
             int stars = 0;
             for (int i = 0; i < soulItems.Count;i++ )
             {
+                int soulIndex = addSoulId.Count;
                 addSoulId.Add(0);
-                addSoulId[i] = content["rewards"]["itemlist"][i]["id"].AsInt;
-                StartCoroutine(addSoulItem(i));
-                strResult = _root.BagDataInc.getGoodsById(addSoulId[i]).getName();
-                stars = _root.BagDataInc.getGoodsById(addSoulId[i]).getStars();
+                addSoulId[soulIndex] = content["rewards"]["itemlist"][i]["id"].AsInt;
+                StartCoroutine(addSoulItem(soulIndex));
+                strResult = _root.BagDataInc.getGoodsById(addSoulId[soulIndex]).getName();
+                stars = _root.BagDataInc.getGoodsById(addSoulId[soulIndex]).getStars();
                 if (stars == 1 || stars == 2)
                 {
                     strResult = "[ffffff]" + strResult + "[ffffff]";
@@ -557,10 +559,7 @@ public class M_HunterSoul : ModelBase
         }
         else
         {
-            if(haveNum<= 140){
-                HunterSoulClickRequest();
-            }
-            else
+            if(haveNum > 140)
             {
                 SceneConfig.instance().show_systemTips(_root.getLanguageByCode(10157));
                 Viewer.CallDragon.active = false;
@@ -730,6 +729,7 @@ public class M_HunterSoul : ModelBase
             {
                 warSoul = soulItems[itemIndex];
                 soulItemControl = soulItemC[itemIndex];
+                soulGrid.Find("item" + itemIndex).gameObject.active = true;
                 soulItemControl.Modeler.setInfo(warSoul);//已有的item重新设置数据
             }
             else
@@ -746,6 +746,10 @@ public class M_HunterSoul : ModelBase
                 soulItemControl.Build(soulItem.gameObject, this.transform);
                 soulItemControl.Modeler.setInfo(warSoul);
             }            
+        }
+        for (int hideIndex = itemIndex; hideIndex < soulItemCount; hideIndex++)
+        {
+            soulGrid.Find("item" + hideIndex).gameObject.active = false;
         }
         Viewer.FightSoulListGrid.Reposition();
         Viewer.BagContent.text = soulItems.Count.ToString()+"/150";
