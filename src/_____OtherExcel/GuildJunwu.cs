@@ -79,7 +79,7 @@ public class GuildJunwu : MonoBehaviour
                             }
                             else
                             {
-                                if (this.signal == 2)
+                                if (this.signal == 2 || this.signal == 4)
                                 {
                                     this.sendCodeChat();
                                 }
