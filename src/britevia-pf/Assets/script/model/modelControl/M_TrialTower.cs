@@ -542,6 +542,7 @@ public class M_TrialTower : ModelBase
     }
     public void Php_33_7(EventData e)
     {
+        tag = 7;
         initData(e);
         Viewer.MysteryLayerPanel.gameObject.SetActive(false);
         for (int i = 0; i < trialMysteryItemList.Count; i++)
