@@ -82,6 +82,12 @@ public class M_CheckPvPWin : ModelBase
 	}
 	public void Php_18_20_error(EventData e)	//胖服务器 返回 好友出战队伍 error
 	{
+		if(!viewOtherSquadListen)
+		{
+			return;
+		}
+		viewOtherSquadListen = false;
+		onViewOtherSquadClose();
 		
 	}
 	private void onViewOtherSquadClose()
