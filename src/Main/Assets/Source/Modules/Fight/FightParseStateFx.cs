@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 // "fx delete name"
 public class FightParseState_fx : FightParseStateBase {
@@ -78,9 +79,9 @@ public class FightParseState_fx : FightParseStateBase {
 
 			case "location_position":
 				Vector3 location2 = new Vector3(
-					float.Parse(_parent.get_next_word())*_parent._parent._root.NGUIRoot.localScale.x,
-					float.Parse(_parent.get_next_word())*_parent._parent._root.NGUIRoot.localScale.y,
-					float.Parse(_parent.get_next_word())*_parent._parent._root.NGUIRoot.localScale.z
+					float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture)*_parent._parent._root.NGUIRoot.localScale.x,
+					float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture)*_parent._parent._root.NGUIRoot.localScale.y,
+					float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture)*_parent._parent._root.NGUIRoot.localScale.z
 				);
 				fx.Postion = location2;
 				_parent.stack_pop_num(5);
@@ -100,9 +101,9 @@ public class FightParseState_fx : FightParseStateBase {
 
 			case "moveto_position":
 				Vector3 location3 = new Vector3(
-					float.Parse(_parent.get_next_word())*_parent._parent._root.NGUIRoot.localScale.x,
-					float.Parse(_parent.get_next_word())*_parent._parent._root.NGUIRoot.localScale.y,
-					float.Parse(_parent.get_next_word())*_parent._parent._root.NGUIRoot.localScale.z
+					float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture)*_parent._parent._root.NGUIRoot.localScale.x,
+					float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture)*_parent._parent._root.NGUIRoot.localScale.y,
+					float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture)*_parent._parent._root.NGUIRoot.localScale.z
 				);
 				fx.set_tween(location3);
 				_parent.stack_pop_num(5);
@@ -138,7 +139,7 @@ public class FightParseState_fx : FightParseStateBase {
 				break;
 
 			case "dtime":
-				float dtime = float.Parse(_parent.get_next_word());
+				float dtime = float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture);
 				fx.Dtime = dtime;
 				_parent.stack_pop_num(3);
 				break;
@@ -164,7 +165,7 @@ public class FightParseState_fx : FightParseStateBase {
 				break;
 			
 			case "delay":
-				fx.DelayTime = float.Parse(_parent.get_next_word());
+				fx.DelayTime = float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture);
 				_parent.stack_pop_num(3);
 				break;
 

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 // "map add name"
 public class FightParseState_map : FightParseStateBase {
@@ -25,7 +26,7 @@ public class FightParseState_map : FightParseStateBase {
 				break;
 
 			case "dtime":
-				backGround.Dtime = float.Parse(_parent.get_next_word());
+				backGround.Dtime = float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture);
 				_parent.stack_pop_num(3);
 				break;
 

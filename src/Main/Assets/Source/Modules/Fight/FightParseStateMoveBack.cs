@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using Holoville.HOTween;
 
 // "moveback 0.4"
@@ -6,7 +7,7 @@ public class FightParseState_moveback : FightParseStateBase {
 	private float _sec;
 	
 	public override void run(){
-		_sec = float.Parse(_parent.get_next_word());
+		_sec = float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture);
 		command();
 		_parent.stack_pop_num(2);
 		_parent.stack_push("nil");

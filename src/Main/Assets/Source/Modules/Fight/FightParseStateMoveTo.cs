@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 using Holoville.HOTween;
 
 // "moveto own 1 1"
@@ -10,7 +11,7 @@ public class FightParseState_moveto : FightParseStateBase {
 	public override void run(){
 		_type = _parent.get_next_word();
 		_location = int.Parse(_parent.get_next_word());
-		_sec = float.Parse(_parent.get_next_word());
+		_sec = float.Parse(_parent.get_next_word(), CultureInfo.InvariantCulture);
 		command();
 		_parent.stack_pop_num(4);
 		_parent.stack_push("nil");

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Globalization;
 
 // "set type own"
 public class FightParseState_set : FightParseStateBase {
@@ -66,7 +67,7 @@ public class FightParseState_set : FightParseStateBase {
 				break;
 				
 			case "blood":
-				card.set_blood(float.Parse(_value));
+				card.set_blood(float.Parse(_value, CultureInfo.InvariantCulture));
 				break;
 
 			case "power":
@@ -78,7 +79,7 @@ public class FightParseState_set : FightParseStateBase {
 				break;
 
 			case "scale":
-				card.set_scale(float.Parse(_value));
+				card.set_scale(float.Parse(_value, CultureInfo.InvariantCulture));
 				break;
 		}
 	}
