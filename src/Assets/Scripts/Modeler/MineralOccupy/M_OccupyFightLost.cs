@@ -133,7 +133,11 @@ public class M_OccupyFightLost : ModelBase
 	}
 	
 	public void Php_18_20_error(EventData e){
-		
+		if(!viewOtherSquadListen){
+			return;
+		}
+		viewOtherSquadListen =false;
+		onViewOtherSquadClose();
 	}
 	
 	public void Destroy(){

@@ -103,7 +103,11 @@ public class M_OccupyFightWin : ModelBase
 	}
 
 	public void Php_18_20_error(EventData e){
-		
+		if(!viewOtherSquadListen){
+			return;
+		}
+		viewOtherSquadListen =false;
+		onViewOtherSquadClose();
 	}
 
 	private void onViewOtherSquadClose(){
