@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using SimpleJSON;
 using UnityEngine;
@@ -50,6 +51,22 @@ public class BattleTests
 			s.Click("V_FightWin/ConfirmBtnClick");
 			s.Shows("V_CopyPoint/CopyName");
 			Assert.DoesNotContain("V_Battle", s.Screen);
+		}
+	}
+
+	[Fact]
+	public void Stage_fight_reaches_the_win_screen_where_decimals_are_written_with_a_comma()
+	{
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+		try
+		{
+			using (Session s = Stage(1))
+				s.Shows("V_FightWin/EnemyName \"Yellow Turban Camp\"");
+		}
+		finally
+		{
+			CultureInfo.CurrentCulture = culture;
 		}
 	}
 

@@ -120,6 +120,18 @@ public class CrossServerTests
 	}
 
 	[Fact]
+	public void First_bracket_round_without_time_left_asks_for_the_contest_once_per_wait()
+	{
+		using (Session s = Enter("final04", round: "1", left: "0"))
+		{
+			int asked = 0;
+			s.Server.Log = l => { if (l.StartsWith("php 47-1 ")) System.Threading.Interlocked.Increment(ref asked); };
+			for (int i = 0; i < 140; i++) { UnityEngine.Engine.Frame(0.05f); System.Threading.Thread.Sleep(5); }
+			Assert.InRange(asked, 1, 4);
+		}
+	}
+
+	[Fact]
 	public void Finals_show_the_last_four_the_champion_and_review_the_bracket()
 	{
 		using (Session s = Enter("end", left: "0"))

@@ -162,6 +162,19 @@ public class EventsATests
 	}
 
 	[Fact]
+	public void Limited_hero_that_has_ended_shows_it_without_asking_again()
+	{
+		using (Session s = Open("10", With("38-9", d => { d["else"]["remaintime"] = "0"; d["else"]["freestatus"] = "false"; })))
+		{
+			s.Shows("V_LimitHero/RemainTime \"Ended\"");
+			int asked = 0;
+			s.Server.Log = l => { if (l.StartsWith("php 38-9 ")) System.Threading.Interlocked.Increment(ref asked); };
+			for (int i = 0; i < 100; i++) { UnityEngine.Engine.Frame(0.05f); System.Threading.Thread.Sleep(5); }
+			Assert.Equal(0, asked);
+		}
+	}
+
+	[Fact]
 	public void Limited_hero_draw_refused_shows_the_reason()
 	{
 		using (Session s = With("38-9", d => d["when"][1]["answer"] = JSON.Parse("{\"code\":3803}")))

@@ -318,6 +318,27 @@ public class EventsBTests
 	}
 
 	[Fact]
+	public void Limited_lottery_spins_for_free_again_when_its_countdown_ends_on_screen()
+	{
+		using (Session s = Home())
+		{
+			const string v = "V_LimitLottery/";
+			JSONNode spins = Data(s, "38-20");
+			spins["else"]["freeremaintime"] = "2";
+			spins["when"].Add(JSON.Parse("{\"data\":{\"type\":\"3\"},\"answer\":{\"code\":1012,\"content\":{}}}"));
+			s.Server.Answers["php/38-20"] = spins.ToString();
+			s.Click("V_MainScene/LimitLottery");
+			s.Shows(v + "FreeTimes \"Free now\"");
+			s.Click(v + "RunOneBtn");
+			s.Shows(v + "RewardMC(Clone)/ConfirmBtn");
+			s.Click(v + "RewardMC(Clone)/ConfirmBtn");
+			s.Shows(v + "FreeTimes \"Free now\"");
+			s.Click(v + "RunOneBtn");
+			s.Shows(v + "RewardMC(Clone)/ConfirmBtn");
+		}
+	}
+
+	[Fact]
 	public void Limited_lottery_is_refused_while_closed_and_hidden_when_over()
 	{
 		using (Session s = Home())

@@ -280,6 +280,18 @@ public class GuildTests
 	}
 
 	[Fact]
+	public void Guild_copy_with_the_last_chapter_reached_lists_the_chapters_and_fight_times()
+	{
+		using (Session s = InGuild())
+		{
+			s.Server.Answers["php/43-1"] = Data(s, "43-1", "\"teamcopy_id\": \"400103\">\"teamcopy_id\": \"400104\"");
+			s.Click("V_GuildMain/ModuleBtns[4]");
+			s.Shows("V_GuildCopy/LeftTimes \"2/3\"");
+			Assert.Contains("V_GuildCopy/Grid/0/Name \"Hulao Pass\"", s.Screen);
+		}
+	}
+
+	[Fact]
 	public void Guild_copy_lists_chapters_drops_and_buys_fight_times()
 	{
 		using (Session s = CopyRoom(false))

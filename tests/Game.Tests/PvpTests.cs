@@ -31,6 +31,17 @@ public class PvpTests
 	static Session Arena() { return Open(Hall(), "ArenaBtn", "V_Arena/Grid/ArenaItem(Clone)/Name \"Zhou Yu\""); }
 	static Session Mine(Session s) { return Open(s, "MineBtn", "V_Mineral/scrollView/DragonItem(Clone)/name \"Dong Zhuo\""); }
 
+	// The activity hall of a level-30 role whose own airship works at the Silver Mine.
+	static Session WorkingAirship()
+	{
+		Session s = Hall(30);
+		JSONNode mines = Data(s, "29-1");
+		mines["else"]["normalflying"] = JSON.Parse("{\"flyingstatus\":\"normal\",\"flying_id\":\"2\",\"location\":\"5\",\"remainseconds\":\"1800\",\"quantity\":\"150\","
+			+ "\"maxworkseconds\":\"7200\",\"extends\":\"0\",\"helpdata\":[],\"userinfo\":{\"nickname\":\"Kongming\",\"level\":\"30\"}}");
+		s.Server.Answers["php/29-1"] = mines.ToString();
+		return s;
+	}
+
 	[Fact]
 	public void Arena_lists_rivals_and_a_challenge_wins_and_returns_to_the_arena()
 	{
@@ -280,13 +291,8 @@ public class PvpTests
 	[Fact]
 	public void Working_airship_collects_and_joins_a_rob_through_a_helper()
 	{
-		using (Session s = Hall(30))
+		using (Session s = Mine(WorkingAirship()))
 		{
-			JSONNode mines = Data(s, "29-1");
-			mines["else"]["normalflying"] = JSON.Parse("{\"flyingstatus\":\"normal\",\"flying_id\":\"2\",\"location\":\"5\",\"remainseconds\":\"1800\",\"quantity\":\"150\","
-				+ "\"maxworkseconds\":\"7200\",\"extends\":\"0\",\"helpdata\":[],\"userinfo\":{\"nickname\":\"Kongming\",\"level\":\"30\"}}");
-			s.Server.Answers["php/29-1"] = mines.ToString();
-			Mine(s);
 			s.Click("V_Mineral/mineDragon");
 			s.Shows("V_Mineral/kind \"[00ff00]Silver Mine\"");
 			s.Click("V_Mineral/button1");
@@ -296,6 +302,33 @@ public class PvpTests
 			s.Click("V_Mineral/grabHelper");
 			s.Click("V_Mineral/ScrollView/Item(Clone)/iconBtn");
 			s.Shows("V_GrabFightWin/Comfirm [click]");
+		}
+	}
+
+	[Fact]
+	public void Lost_rob_shows_the_friend_team_and_comes_back_when_it_is_refused()
+	{
+		using (Session s = WorkingAirship())
+		{
+			s.Server.Answers["php/29-4"] = Data(s, "29-4")["when"][0]["answer"].ToString();
+			Mine(s);
+			s.Click("V_Mineral/mineDragon");
+			s.Click("V_Mineral/populist2");
+			s.Click("V_Mineral/populist2/Drop-down List/Label#2");
+			s.Shows("V_Mineral/reminedNum \"Airships left: 3\"");
+			s.Click("V_Mineral/closeBtn");
+			s.Click("V_Mineral/scrollView/DragonItem(Clone)/button");
+			s.Click("V_Mineral/grabHelper");
+			s.Click("V_Mineral/ScrollView/Item(Clone)/iconBtn");
+			s.Shows("V_GrabFightLost/Comfirm [click]");
+			s.Click("V_GrabFightLost/FriendTeam");
+			s.Shows("V_ViewOtherSquad/OtherUserName");
+			s.Click("V_ViewOtherSquad/DoubtfulBtn");
+			s.Shows("V_GrabFightLost/Comfirm [click]");
+			s.Server.Answers["php/18-20"] = "{\"code\":10030,\"content\":{}}";
+			s.Click("V_GrabFightLost/FriendTeam");
+			s.Shows("V_GrabFightLost/Comfirm [click]");
+			Assert.Contains("V_Battle", s.Screen);
 		}
 	}
 

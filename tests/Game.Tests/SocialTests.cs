@@ -172,6 +172,22 @@ public class SocialTests
 	}
 
 	[Fact]
+	public void A_refused_friend_team_brings_the_replay_result_back()
+	{
+		using (Session s = new Session().LogIn())
+		{
+			s.Server.Answers["php/18-20"] = "{\"code\":10030,\"content\":{}}";
+			s.Click("V_MainScene/MailBtn");
+			s.Shows(M + "#5/Title \"Treasure\"");
+			s.Click(M + "#5/Btn2");
+			s.Shows("V_CheckPvPLost/Comfirm [click]");
+			s.Click("V_CheckPvPLost/FriendTeam");
+			s.Shows("V_CheckPvPLost/Comfirm [click]");
+			Assert.Contains("V_Battle", s.Screen);
+		}
+	}
+
+	[Fact]
 	public void Mine_mail_lists_only_mine_mails_and_claims_them()
 	{
 		using (Session s = new Session().LogIn())

@@ -131,6 +131,20 @@ public class SoulPetTests
 	}
 
 	[Fact]
+	public void Ten_dragon_calls_send_only_the_call_and_add_its_soul()
+	{
+		using (Session s = Start("25"))
+		{
+			s.Click("V_MainScene/FightSoulBtn");
+			s.Click("V_HunterSoul/CallDragonBall");
+			s.Click("V_HunterSoul/CallTenTimes");
+			s.Shows("V_HunterSoul/FightSoulGrid/item3/name \"[ff00ff]Phoenix Soul\"");
+			Assert.DoesNotContain("Crane Soul", s.Screen);
+			Assert.Contains("V_HunterSoul/Silver \"100000\"", s.Screen);
+		}
+	}
+
+	[Fact]
 	public void Hunting_without_enough_copper_shows_the_tip()
 	{
 		using (Session s = Start("25", "20000"))
