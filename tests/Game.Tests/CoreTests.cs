@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The MVC and event core (issue 3) and the network path (issue 5), as the program uses them.
+// The MVC and event core and the network path, as the program uses them.
 public class CoreTests
 {
 	[Fact]
