@@ -248,6 +248,7 @@ public class BagTests
 			Assert.Contains("V_FashionDressHouse/FashionGuid/FashionItem(Clone)/FashionName \"Crimson Robe\"", s.Screen);
 			s.Click("V_FashionDressHouse/CloseBtn");
 			s.Click("V_FashionDress/AddFashionDressBtn");
+			s.Shows("V_FashionList/FashionListGrid/FashionItem(Clone)/FashionIcon sprite=dress_14001");
 			s.Click("V_FashionList/FashionListGrid/FashionItem(Clone)/LoadEquipBtn");
 			s.Shows("V_FashionDress/FashionDressName \"Crimson Robe\"");
 			Assert.DoesNotContain("V_FashionList", s.Screen);

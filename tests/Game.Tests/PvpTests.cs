@@ -261,6 +261,8 @@ public class PvpTests
 			s.Shows("V_Mineral/occupier_name \"Dong Zhuo\"");
 			Assert.Contains("V_Mineral/kind \"[ffffff]Copper Mine\"", s.Screen);
 			Assert.Contains("V_Mineral/helpers[0] \"Zhang Jiao\"", s.Screen);
+			Assert.Contains("V_Mineral/ScrollView/Item(Clone)/name \"[ff00ff]Zhang Jiao\"", s.Screen);
+			Assert.Contains("V_Mineral/ScrollView/Item(Clone)/icon sprite=nvzhu", s.Screen);
 			s.Click("V_Mineral/button6");
 			s.Shows("V_OccupyFightWin/Comfirm [click]");
 			s.Click("V_OccupyFightWin/Comfirm");

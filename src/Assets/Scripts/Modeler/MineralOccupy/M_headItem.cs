@@ -26,11 +26,10 @@ public class M_headItem : ModelBase{
 		spoiled_id =fight_id;
 		int _sex = _data[3].AsInt;
 		int _sexpic = _sex==1 ?4:5;
-		Hero hero = _root.heroService.RoleHeroInfo;
-		Viewer.icon.spriteName = hero.getHeadpic();
-		(Viewer.iconBtn.GetComponent("UIButton") as UIButton).normalSprite = hero.getHeadpic();
-		Viewer.name.text = ColorBgUtil.getBgColor1ByIndex(hero.getColor()) + _data[1];
-		Viewer.iconBg.spriteName = ColorBgUtil.getBgColor1ByIndex(hero.getColor());
+		Viewer.icon.spriteName = HeroUtil.getUserIconSpriteName(_sex);
+		(Viewer.iconBtn.GetComponent("UIButton") as UIButton).normalSprite = HeroUtil.getUserIconSpriteName(_sex);
+		Viewer.name.text = _root.getTextColorByStars(_sexpic) + _data[1];
+		Viewer.iconBg.spriteName = ColorBgUtil.getBgColor1ByIndex(_sexpic);
 	}
 
 	public void on_iconBtn_click(EventData e){

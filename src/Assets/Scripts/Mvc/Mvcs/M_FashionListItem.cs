@@ -60,7 +60,6 @@ public class M_FashionListItem : ModelBase {
     		Viewer.LoadEquipBtn.gameObject.SetActive(false);
     	}
     	Viewer.FashionIcon.spriteName = fashionData.getSmallIcon();
-    	Viewer.FashionIcon.spriteName = "pet_head_huli";
     	Viewer.FashionLevel.text = fashionData.getStrengthLevel().ToString();
     	Viewer.FashionName.text = fashionData.getFashionName();
     	Viewer.FashionStart.text = fashionData.getStar().ToString();

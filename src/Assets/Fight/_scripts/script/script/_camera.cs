@@ -22,6 +22,7 @@ public class FightParseState_camera : FightParseStateBase
         {
             case "animation":
                 _parent._parent.play_camera_animation(_parent.get_next_word());
+                _parent.stack_pop_num(3);
                 break;
         }
     }
